@@ -1,0 +1,36 @@
+using ni.game.based.ui;
+using ni.game.based;
+using ni.game.gameresources.events;
+using ni.ui;
+using TweenTools;
+
+namespace GameUi
+{
+    public class ScrollWindow : UIWindowBaseObject
+    {
+        /// <summary>
+        /// Plays the opening sound, connects the OK button when the child exists, and then
+        /// announces the window through the event bus.
+        /// </summary>
+        protected override void onCreated()
+        {
+            base.onCreated();
+            GameServices.aem.A("flying scrolls", false, 8);
+
+            NIButton okButton = this.getChildByName<NIButton>("OK_btn");
+            if (okButton != null)
+            {
+                okButton.addListener(OnOkPressed);
+            }
+
+            GameServices.aeg.fireEvent(new ActionEvent("messageGodBoxCreated"));
+        }
+
+        private void OnOkPressed(NIButtonBase button)
+        {
+            GameServices.aem.A("flying scrolls_1", false, 8);
+            // The closing sound starts before destroy so it is triggered before the window goes.
+            destroy();
+        }
+    }
+}

@@ -1,0 +1,289 @@
+using TweenTools;
+using Tweens;
+using TweenSetters;
+using ni.serialization;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using ni.utils.math;
+using UnityEngine;
+
+namespace TweenTools
+{
+    /// <summary>
+    /// Developer panel drawn with IMGUI for building, previewing, saving and loading tweens on
+    /// TargetTransform; a single setter and ease are edited at a time.
+    /// </summary>
+    public class TweenEditor : MonoBehaviour
+    {
+        #region Dependecies
+        public delegate SetterDelegate SetterFactory(object p0);
+        #endregion
+        protected string TweenName = "Test";
+        protected float Duration = 2.0f;
+        protected float StartValue = -10;
+        protected float EndValue = 10;
+        SetterDelegate setter;
+        private Type selectedEaseGroup;
+        /// <summary>
+        /// Default ease used until one is picked in the ease panel or read from a loaded file.
+        /// </summary>
+        EaseDelegate ease = new EaseDelegate(w.A);
+        private String actionGroup = "position";
+        public Transform TargetTransform;
+        /// <summary>
+        /// Tweens queued for a chain; "Save chain" and "play chain" only act when it holds at least
+        /// one entry.
+        /// </summary>
+        private List<TweenHandle> chain = new List<TweenHandle>();
+        /// <summary>
+        /// Tween now running, kept so ResetTarget can hand it back to TweenRunner before another
+        /// one starts.
+        /// </summary>
+        private TweenHandle currentTween;
+
+        private void Init()
+        {
+            // Matches the default "position" action group, so the panel begins on an X position
+            // setter bound to TargetTransform.
+            setter = new SetterDelegate(new global::TweenSetters.PositionXSetter(TargetTransform).Apply);
+            // Picks the first ease group so DrawEasePanels has a type to list; an empty EaseTypes
+            // list throws here.
+            selectedEaseGroup = EaseRegistry.EaseTypes[0];
+        }
+
+        /// <summary>
+        /// Draw order sets the layout: value fields flow from the top left, and the other panels
+        /// sit in fixed areas measured from the right edge.
+        /// </summary>
+        protected virtual void DrawAllPanels()
+        {
+            DrawValueFields();
+            DrawSetterPanels();
+            DrawEasePanels();
+            DrawPlaybackButtons();
+            DrawSaveLoadButtons();
+        }
+
+        private void DrawSaveLoadButtons()
+        {
+            if (GUILayout.Button("Save Tween"))
+            {
+                TweenSerializer.SaveTween(new global::Tweens.Tween(Duration, StartValue, EndValue, ease, setter, false), TweenName);
+            }
+            if (GUILayout.Button("Save chain") && chain.Count > 0)
+            {
+                TweenSerializer.SaveTween(new global::Tweens.TweenChain(chain.ToArray(), false), TweenName);
+            }
+            if (GUILayout.Button("Load File"))
+            {
+                // The typed name goes through a.L.B before being joined onto "Tweens/", while
+                // SaveTween writes the raw name under Assets/Resources/Tweens.
+                TweenHandle loaded = TweenSerializer.LoadTween("Tweens/" + global::a.L.B(TweenName), TargetTransform);
+                // A single tween copies its values back into the edit fields and returns, so the
+                // chain is left as it was.
+                if (loaded is global::Tweens.Tween) { Duration = ((global::Tweens.Tween) loaded).D(); StartValue = ((global::Tweens.Tween) loaded).d(); EndValue = ((global::Tweens.Tween) loaded).E(); ease = ((global::Tweens.Tween) loaded).F(); setter = ((global::Tweens.Tween) loaded).e(); return; }
+                // A loaded chain replaces the current chain list and leaves the single-tween
+                // fields unchanged.
+                if (loaded is global::Tweens.TweenChain) { chain = ((global::Tweens.TweenChain) loaded).c(); }
+            }
+        }
+        private void DrawPlaybackButtons()
+        {
+            if (GUILayout.Button("play current tween"))
+            {
+                Play(new global::Tweens.Tween(Duration, StartValue, EndValue, ease, setter, false));
+            }
+            if (GUILayout.Button("add current to chain"))
+            {
+                chain.Add(new global::Tweens.Tween(Duration, StartValue, EndValue, ease, setter, false));
+            }
+            if (GUILayout.Button("load name to chain"))
+            {
+                // A failed load adds null to the chain, because Deserialize returns null for an
+                // unknown class.
+                chain.Add(TweenSerializer.LoadTween("Tweens/" + global::a.L.B(TweenName), TargetTransform));
+            }
+            if (GUILayout.Button("play chain") && chain.Count > 0)
+            {
+                Play(new global::Tweens.TweenChain(chain.ToArray(), false));
+            }
+            if (GUILayout.Button("clear chain"))
+            {
+                chain.Clear();
+                // Clearing also stops any running tween and puts the target back at its start
+                // pose.
+                ResetTarget();
+            }
+        }
+
+        public virtual void UpdateTweens()
+        {
+            // Runs GameServices.j before the runner steps, so keep this order.
+            GameServices.j();
+            TweenRunner.update();
+        }
+
+        /// <summary>
+        /// Stops the running tween and restores the fixed preview pose: position (-10, -4, 0), unit
+        /// scale and a white "_Color". The target needs a Renderer.
+        /// </summary>
+        private void ResetTarget()
+        {
+            if (currentTween != null)
+            {
+                TweenRunner.a(currentTween);
+                currentTween = null;
+            }
+            TargetTransform.position = new Vector3(-10, -4, 0);
+            TargetTransform.localScale = new Vector3(1, 1, 1);
+            // Writes to sharedMaterial, so every object that shares this material turns white as
+            // well.
+            TargetTransform.GetComponent<Renderer>().sharedMaterial.SetColor("_Color", Color.white);
+        }
+
+        private void PlayCurrentTween()
+        {
+            Play(new global::Tweens.Tween(Duration, StartValue, EndValue, ease, setter, false));
+        }
+
+        /// <summary>
+        /// The target is reset first so each preview starts from the same pose. ResetTarget is also
+        /// registered as the finish callback, so the target snaps back when playback ends.
+        /// </summary>
+        private void Play(TweenHandle tween)
+        {
+            ResetTarget();
+            currentTween = tween;
+            currentTween.A(new StateCallback(ResetTarget));
+            TweenRunner.A(currentTween);
+        }
+
+        private void DrawValueFields()
+        {
+            // Chain length appears in its own 100px column at x=125, away from the flowing fields.
+            GUILayout.BeginArea(new Rect(125, 0, 100, Screen.height));
+            GUILayout.Label("Current Chain Length: " + chain.Count.ToString());
+            GUILayout.EndArea();
+            GUILayout.Label("Name: ");
+            // The name field is limited to 25 characters.
+            TweenName = GUILayout.TextField(TweenName, 25);
+
+            GUILayout.Label("duration: ");
+            // Each frame the text is parsed back into a float, so an entry that is partly typed or
+            // invalid is replaced by whatever ParseToFloat returns for it.
+            Duration = NIMathUtils.ParseToFloat(GUILayout.TextField(Duration.ToString(), 25));
+            GUILayout.Label("startValue: ");
+            StartValue = NIMathUtils.ParseToFloat(GUILayout.TextField(StartValue.ToString(), 25));
+            GUILayout.Label("endValue: ");
+            EndValue = NIMathUtils.ParseToFloat(GUILayout.TextField(EndValue.ToString(), 25));
+        }
+        private void DrawEasePanels()
+        {
+            // Columns are placed from the right edge in 125px steps: setter groups at -500,
+            // setters at -375, ease groups at -250 and ease functions at -125.
+            GUILayout.BeginArea(new Rect(Screen.width - 250, 0, 100, Screen.height));
+            GUILayout.Label("Ease Groups");
+            foreach (Type type in EaseRegistry.EaseTypes)
+            {
+                if (GUILayout.Button(type.Name))
+                {
+                    selectedEaseGroup = type;
+                }
+            }
+            GUILayout.EndArea();
+            GUILayout.BeginArea(new Rect(Screen.width - 125, 0, 100, Screen.height));
+            GUILayout.Label("Ease Types");
+            GUILayout.Label(selectedEaseGroup.Name);
+            // GetMethods also returns inherited public methods, but only static ones become
+            // buttons.
+            foreach (MethodInfo method in selectedEaseGroup.GetMethods())
+            {
+                if (method.IsStatic)
+                {
+                    if (GUILayout.Button(method.Name))
+                    {
+                        // CreateDelegate throws when a static method does not match the
+                        // EaseDelegate signature.
+                        ease = (EaseDelegate)Delegate.CreateDelegate(typeof(EaseDelegate), method);
+                        // Picking an ease starts a preview at once with the current values.
+                        PlayCurrentTween();
+                    }
+                }
+            }
+            GUILayout.EndArea();
+        }
+        private void DrawSetterPanels()
+        {
+            GUILayout.BeginArea(new Rect(Screen.width - 500, 0, 100, Screen.height));
+            GUILayout.Label("Tween Action Group");
+            if (GUILayout.Button("position"))
+            {
+                actionGroup = "position";
+            }
+            if (GUILayout.Button("rotation"))
+            {
+                actionGroup = "rotation";
+            }
+            if (GUILayout.Button("scale"))
+            {
+                actionGroup = "scale";
+            }
+            GUILayout.EndArea();
+            GUILayout.BeginArea(new Rect(Screen.width - 375, 0, 100, Screen.height));
+            // Only the setter buttons of the chosen action group are drawn; a new setter is bound
+            // to TargetTransform each time a button is clicked.
+            switch (actionGroup)
+            {
+                case "position":
+                    if (GUILayout.Button("set X position"))
+                    {
+                        setter = new SetterDelegate(new global::TweenSetters.PositionXSetter(TargetTransform).Apply);
+                    }
+                    if (GUILayout.Button("set Y position"))
+                    {
+                        setter = new SetterDelegate(new global::TweenSetters.PositionYSetter(TargetTransform).Apply);
+                    }
+                    if (GUILayout.Button("set Z position"))
+                    {
+                        setter = new SetterDelegate(new global::TweenSetters.PositionZSetter(TargetTransform).Apply);
+                    }
+
+                    break;
+                case "rotation":
+                    if (GUILayout.Button("set X rotation"))
+                    {
+                        setter = new SetterDelegate(new global::TweenSetters.RotationXSetter(TargetTransform).Apply);
+                    }
+                    if (GUILayout.Button("set Y rotation"))
+                    {
+                        setter = new SetterDelegate(new global::TweenSetters.RotationYSetter(TargetTransform).Apply);
+                    }
+                    if (GUILayout.Button("set Z rotation"))
+                    {
+                        setter = new SetterDelegate(new global::TweenSetters.RotationZSetter(TargetTransform).Apply);
+                    }
+
+                    break;
+                case "scale":
+                    if (GUILayout.Button("set X scale"))
+                    {
+                        setter = new SetterDelegate(new global::TweenSetters.ScaleXSetter(TargetTransform).Apply);
+                    }
+                    if (GUILayout.Button("set Y scale"))
+                    {
+                        setter = new SetterDelegate(new global::TweenSetters.ScaleYSetter(TargetTransform).Apply);
+                    }
+                    if (GUILayout.Button("set Z scale"))
+                    {
+                        setter = new SetterDelegate(new global::TweenSetters.ScaleZSetter(TargetTransform).Apply);
+                    }
+
+                    break;
+            }
+
+            GUILayout.EndArea();
+        }
+    }
+}
