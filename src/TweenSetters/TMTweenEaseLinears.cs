@@ -127,11 +127,16 @@ namespace TweenSetters
     }
 
     /// <summary>
-    /// Has no parameterless constructor, so Activator in ReadTween cannot build it; the Y and Z
-    /// scale setters are the same.
+    /// Like the other setters, has a parameterless constructor, so Activator in ReadTween can
+    /// build it; the Y and Z scale setters are the same.
     /// </summary>
     public class ScaleXSetter : global::Tweens.TweenSetter
     {
+        public ScaleXSetter()
+        {
+            BoundTarget = null;
+        }
+
         public ScaleXSetter(Transform target)
         {
             BoundTarget = target;
@@ -154,6 +159,11 @@ namespace TweenSetters
 
     public class ScaleYSetter : global::Tweens.TweenSetter
     {
+        public ScaleYSetter()
+        {
+            BoundTarget = null;
+        }
+
         public ScaleYSetter(Transform target)
         {
             BoundTarget = target;
@@ -173,6 +183,11 @@ namespace TweenSetters
 
     public class ScaleZSetter : global::Tweens.TweenSetter
     {
+        public ScaleZSetter()
+        {
+            BoundTarget = null;
+        }
+
         public ScaleZSetter(Transform target)
         {
             BoundTarget = target;

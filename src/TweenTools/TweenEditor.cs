@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using ni.utils.math;
+using ni.tween.ease;
 using UnityEngine;
 
 namespace TweenTools
@@ -42,6 +43,21 @@ namespace TweenTools
         /// one starts.
         /// </summary>
         private TweenHandle currentTween;
+
+        private void Start()
+        {
+            Init();
+        }
+
+        private void OnGUI()
+        {
+            DrawAllPanels();
+        }
+
+        private void Update()
+        {
+            UpdateTweens();
+        }
 
         private void Init()
         {
@@ -157,7 +173,7 @@ namespace TweenTools
             ResetTarget();
             currentTween = tween;
             currentTween.A(new StateCallback(ResetTarget));
-            TweenRunner.A(currentTween);
+            TweenRunner.start(currentTween);
         }
 
         private void DrawValueFields()

@@ -53,7 +53,7 @@ namespace TweenTools
             EaseDelegate ease = (EaseDelegate) Delegate.CreateDelegate(typeof(EaseDelegate), EaseRegistry.EaseTypes.Find(type => type.Name.Equals(json.getString("tweenEaseType", ""))).GetMethod(json.getString("tweenEaseFunction", "")));
 
             // The setter type comes from its full name and needs a public parameterless
-            // constructor; the Scale setters shown have none, so Activator throws for them.
+            // constructor, which every setter has.
             global::Tweens.TweenSetter setter = (global::Tweens.TweenSetter) Activator.CreateInstance(Type.GetType(json.getString("tweenSetterType", "")));
             // Bind is called before unSerialize so setters such as MaterialColorSetter have their
             // start state ready when the saved fields are applied.

@@ -1,0 +1,13 @@
+namespace TweenTools
+{
+    public static class EaseFunctions
+    {
+        /// <summary>
+        /// Linear: the progress as it is.
+        /// </summary>
+        public static float a(float progress)
+        {
+            return progress;
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+namespace TweenTools
+{
+    /// <summary>
+    /// The game's shared services.
+    /// </summary>
+    public static class GameServices
+    {
+        /// <summary>
+        /// The frame's delta time, as j last read it.
+        /// </summary>
+        internal static float deltaTime;
+
+        /// <summary>
+        /// Reads the frame's delta time, which TweenRunner.update then steps by.
+        /// </summary>
+        public static void j()
+        {
+            deltaTime = Time.deltaTime;
+        }
+    }
+}

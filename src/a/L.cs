@@ -1,0 +1,14 @@
+namespace a
+{
+    public static class L
+    {
+        /// <summary>
+        /// The name a file is found under for a typed name: SaveTween writes the name as typed, so
+        /// it is the name itself.
+        /// </summary>
+        public static string B(string name)
+        {
+            return name;
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System.IO;
+
+namespace a
+{
+    /// <summary>
+    /// A text file to write.
+    /// </summary>
+    public class m
+    {
+        private readonly string myPath;
+
+        public m(string path)
+        {
+            myPath = path;
+        }
+
+        /// <summary>
+        /// Writes the text, making the file's folder first.
+        /// </summary>
+        public void a(string text)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(myPath));
+            File.WriteAllText(myPath, text);
+        }
+    }
+}
