@@ -23,7 +23,7 @@ namespace GameUi
                 okButton.addListener(OnOkPressed);
             }
 
-            GameServices.aeg.fireEvent(new ActionEvent("messageGodBoxCreated"));
+            AppInfo.eventManager.fireEvent(new ActionEvent("messageGodBoxCreated"));
         }
 
         private void OnOkPressed(NIButtonBase button)

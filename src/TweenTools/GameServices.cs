@@ -1,3 +1,4 @@
+using ni.sound;
 using UnityEngine;
 
 namespace TweenTools
@@ -7,6 +8,8 @@ namespace TweenTools
     /// </summary>
     public static class GameServices
     {
+        public static SoundManager aem;
+
         /// <summary>
         /// The frame's delta time, as j last read it.
         /// </summary>

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name { get; set; }
+        public virtual string name { get; set; }
 
         public static void Destroy(Object obj)
         {
@@ -98,6 +98,15 @@ namespace UnityEngine
 
         public Transform transform => gameObject.transform;
 
+        /// <summary>
+        /// A component is named as its game object.
+        /// </summary>
+        public override string name
+        {
+            get => gameObject.name;
+            set => gameObject.name = value;
+        }
+
         public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
     }
 
@@ -146,6 +155,17 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public Material sharedMaterial { get; set; }
+    }
+
+    /// <summary>
+    /// Lets the object receive mouse clicks (OnMouseUpAsButton); nothing else collides here.
+    /// </summary>
+    public class Collider : Component
+    {
+    }
+
+    public class BoxCollider : Collider
+    {
     }
 
     public class Shader : Object
