@@ -1,11 +1,16 @@
 using System;
 using System.IO;
+using System.Linq;
 using dracula;
+using dracula.ui.d9windows;
 using GameUi;
 using ni.camera.effects;
 using ni.game.based;
+using ni.game.based.text;
 using ni.game.gameresources.events;
+using ni.game.logic;
 using ni.serialization;
+using ni.ui;
 using TweenTools;
 using UnityEngine;
 
@@ -21,9 +26,87 @@ namespace Example
         public static void Main()
         {
             tweenEditorScene();
+            // A new player: no saved progress.
+            if (File.Exists("Saves/save.json"))
+            {
+                File.Delete("Saves/save.json");
+            }
+
             new GameObject("Boot").AddComponent<BootManager>();
             cameraEffectsScene();
             scrollWindowScene();
+            mapWindowsScene();
+        }
+
+        private static void mapWindowsScene()
+        {
+            Console.WriteLine("== Map windows (the host stands in for the map screen)");
+            new GameObject("Main Camera").AddComponent<Camera>();
+            AppInfo.eventManager.addListener<AdditionalMapWindowClosedEvent>(e => Console.WriteLine("event: AdditionalMapWindowClosedEvent"));
+            pass(1, 29);
+            pass(LogicHelper.FIRST_EXTRA_LEVEL, 57);
+            showMapWindows();
+            pass(1, 51);
+            pass(LogicHelper.FIRST_EXTRA_LEVEL, 63);
+            showMapWindows();
+
+            StonesWindow stones = BaseObject.createObject<StonesWindow>();
+            MeshAnimatorObject[] shards = Enumerable.Range(0, 64).Select(i => stones.getChildByName<MeshAnimatorObject>("shard" + i.ToString("00"))).Where(s => s != null).ToArray();
+            Console.WriteLine("stone puzzle, angles: " + string.Join(" ", shards.Select(s => s.TransformDataComponent.getAngle())));
+            int clicks = 0;
+            foreach (MeshAnimatorObject shard in shards.Where(s => s.TransformDataComponent.getAngle() > 0))
+            {
+                while (shard.TransformDataComponent.getAngle() < 360)
+                {
+                    Host.Click(shard.gameObject);
+                    clicks++;
+                }
+            }
+
+            Console.WriteLine("solved in " + clicks + " clicks; save file: " + File.ReadAllText("Saves/save.json").Contains("\"STONE_PUZZLE_COMPLETED\": true"));
+            Host.Click(stones.getChildByName<NIButton>("backButton").gameObject);
+            Console.WriteLine("back clicked during the celebration; window open: " + (GameObject.Find("StonesWindow") != null));
+            for (int i = 0; i < 5; i++)
+            {
+                frame();
+                Console.WriteLine("  t=" + (i + 1) * 0.5f + "s shard03 scale " + shards[0].transform.localScale + ", comic: "
+                    + string.Join(", ", AppInfo.getBootManager().getPlayingComics()?.pages ?? new System.Collections.Generic.List<string>()));
+            }
+
+            Host.Click(stones.getChildByName<NIButton>("backButton").gameObject);
+            stones = BaseObject.createObject<StonesWindow>();
+            Console.WriteLine("reopened, solved: angles " + string.Join(" ", shards.Select(s => stones.getChildByName<MeshAnimatorObject>(s.name).TransformDataComponent.getAngle()).Distinct()));
+            stones.destroy();
+        }
+
+        private static void pass(int first, int last)
+        {
+            for (int level = first; level <= last; level++)
+            {
+                LogicHelper.setLevelPassed(level);
+            }
+
+            Console.WriteLine("progress: first level not passed " + LogicHelper.getFirstNotPassedLevel() + ", first extra level not passed " + LogicHelper.getFirstNotPassedExtraLevel());
+        }
+
+        private static void showMapWindows()
+        {
+            BookWindow books = BaseObject.createObject<BookWindow>();
+            Console.WriteLine("BookWindow " + counter(books) + ", books: "
+                + string.Join(" ", Enumerable.Range(1, 5).Select(i => books.getChildByName<MeshAnimatorObject>("questbook" + i).myMeshAnimator.getSequence())));
+            Host.Click(books.getChildByName<NIButton>("backButton").gameObject);
+            DrillWindow drill = BaseObject.createObject<DrillWindow>();
+            Console.WriteLine("DrillWindow " + counter(drill) + ", parts shown: "
+                + string.Join(" ", new[] { "d9bodybook", "d9bigwheelsbook", "d9headlightsbook", "d9powerfuldrillbook" }.Where(n => drill.getChildByName<MeshAnimatorObject>(n).gameObject.activeSelf)));
+            drill.destroy();
+            StonesWindow stones = BaseObject.createObject<StonesWindow>();
+            Console.WriteLine("StonesWindow " + counter(stones));
+            stones.destroy();
+        }
+
+        private static string counter(BaseObject window)
+        {
+            return "counter " + window.getChildByName<TextObjectTMP>("CounterText").getText();
         }
 
         private static void cameraEffectsScene()

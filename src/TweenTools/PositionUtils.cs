@@ -32,6 +32,11 @@ namespace TweenTools
             transform.localPosition = new Vector3(position.x, position.y, z);
         }
 
+        public static Vector3 setX(Vector3 position, float x)
+        {
+            return new Vector3(x, position.y, position.z);
+        }
+
         /// <summary>
         /// Packs a colour as 0xRRGGBBAA, a byte a channel.
         /// </summary>

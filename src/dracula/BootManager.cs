@@ -1,6 +1,10 @@
+using b;
+using dracula.ui.d9windows;
 using GameUi;
 using ni.events;
 using ni.game.based;
+using ni.game.based.text;
+using ni.game.gameresources;
 using ni.sound;
 using ni.ui;
 using TweenTools;
@@ -9,27 +13,64 @@ using UnityEngine;
 namespace dracula
 {
     /// <summary>
-    /// The boot component: sets up the game's services and fabrics on Awake, and drives the clock
-    /// and the tweens each frame.
+    /// The boot component: sets up the game's services and fabrics on Awake, and drives the clock,
+    /// the frame timer and the tweens each frame.
     /// </summary>
     public class BootManager : MonoBehaviour
     {
+        private GameDataModel myGameDataModel;
+        private Comics myPlayingComics;
+
         private void Awake()
         {
+            AppInfo.bootManager = this;
             AppInfo.eventManager = new EventManager();
+            AppInfo.db = new SaveData("Saves/save.json");
+            AppInfo.frameTimer = new FrameTimer();
             GameServices.aem = new SoundManager();
+            myGameDataModel = new GameDataModel();
             BaseObjectFabric.register(new ScrollWindowFabric());
-            BaseObjectFabric.register(new BaseObjectFabric<NIButton>(false, false));
-            BaseObjectFabric.register(new BaseObjectFabric<CartoonWaterEffect>(false, false));
-            BaseObjectFabric.register(new BaseObjectFabric<SunRaysEffect>(false, false));
-            BaseObjectFabric.register(new BaseObjectFabric<WaterShineEffect>(false, false));
-            BaseObjectFabric.register(new BaseObjectFabric<WaterSurfaceEffect>(false, false));
+            register<BookWindow>(true);
+            register<DrillWindow>(true);
+            register<StonesWindow>(true);
+            register<NIButton>(false);
+            register<MeshAnimatorObject>(false);
+            register<TextObjectTMP>(false);
+            register<CartoonWaterEffect>(false);
+            register<SunRaysEffect>(false);
+            register<WaterShineEffect>(false);
+            register<WaterSurfaceEffect>(false);
         }
 
         private void Update()
         {
             GameServices.j();
+            AppInfo.frameTimer.update(GameServices.deltaTime);
             TweenRunner.update();
+        }
+
+        public GameDataModel getGameDataModel()
+        {
+            return myGameDataModel;
+        }
+
+        /// <summary>
+        /// Starts the comic: it becomes the one playing, and done is called.
+        /// </summary>
+        public void processComics(Comics comics, ActionCallback done)
+        {
+            myPlayingComics = comics;
+            done();
+        }
+
+        public Comics getPlayingComics()
+        {
+            return myPlayingComics;
+        }
+
+        private static void register<T>(bool hasLayout) where T : BaseObject, new()
+        {
+            BaseObjectFabric.register(new BaseObjectFabric<T>(false, hasLayout));
         }
     }
 }

@@ -184,6 +184,8 @@ namespace UnityEngine
     {
         private readonly Dictionary<string, float> myFloats = new Dictionary<string, float>();
         private readonly Dictionary<string, Color> myColors = new Dictionary<string, Color>();
+        private readonly Dictionary<string, Vector4> myVectors = new Dictionary<string, Vector4>();
+        private readonly Dictionary<string, Texture> myTextures = new Dictionary<string, Texture>();
 
         public Shader shader { get; }
 
@@ -200,6 +202,14 @@ namespace UnityEngine
         public void SetColor(string property, Color value) => myColors[property] = value;
 
         public Color GetColor(string property) => myColors.GetValueOrDefault(property);
+
+        public void SetVector(string property, Vector4 value) => myVectors[property] = value;
+
+        public Vector4 GetVector(string property) => myVectors.GetValueOrDefault(property);
+
+        public void SetTexture(string property, Texture value) => myTextures[property] = value;
+
+        public Texture GetTexture(string property) => myTextures.GetValueOrDefault(property);
     }
 
     public class TextAsset : Object

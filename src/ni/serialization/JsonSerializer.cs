@@ -34,12 +34,19 @@ namespace ni.serialization
                 throw new FileNotFoundException("No resource text file " + (folder ?? "") + path);
             }
 
-            return file == null ? null : new JsonSerializer(JsonNode.Parse(file.text).AsObject());
+            return file == null ? null : parse(file.text);
+        }
+
+        public static JsonSerializer parse(string text)
+        {
+            return new JsonSerializer(JsonNode.Parse(text).AsObject());
         }
 
         public void add(string key, string value) => myData[key] = value;
 
         public void add(string key, float value) => myData[key] = value;
+
+        public void add(string key, bool value) => myData[key] = value;
 
         public string getString(string key, string defaultValue)
         {

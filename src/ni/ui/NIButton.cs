@@ -11,10 +11,19 @@ namespace ni.ui
     public class NIButtonBase : DisplayObject
     {
         private readonly List<Action<NIButtonBase>> myListeners = new List<Action<NIButtonBase>>();
+        private bool myEnabled = true;
 
         public void addListener(Action<NIButtonBase> listener)
         {
             myListeners.Add(listener);
+        }
+
+        /// <summary>
+        /// A disabled button ignores clicks.
+        /// </summary>
+        public void setEnabled(bool enabled)
+        {
+            myEnabled = enabled;
         }
 
         private void Awake()
@@ -24,7 +33,10 @@ namespace ni.ui
 
         private void OnMouseUpAsButton()
         {
-            new List<Action<NIButtonBase>>(myListeners).ForEach(listener => listener(this));
+            if (myEnabled)
+            {
+                new List<Action<NIButtonBase>>(myListeners).ForEach(listener => listener(this));
+            }
         }
     }
 

@@ -13,7 +13,6 @@ using ni.sound;
 using ni.utils.str;
 using ni.game.logic.actions;
 using ni.game.based.text;
-using ni.manipulator;
 using TweenTools;
 using b;
 

@@ -1,3 +1,4 @@
+using dracula;
 using ni.events;
 
 namespace ni.game.based
@@ -8,5 +9,21 @@ namespace ni.game.based
     public static class AppInfo
     {
         public static EventManager eventManager;
+        public static SaveData db;
+        public static FrameTimer frameTimer;
+        internal static BootManager bootManager;
+
+        public static BootManager getBootManager()
+        {
+            return bootManager;
+        }
+
+        /// <summary>
+        /// Keeps an object for the whole game, under the boot object.
+        /// </summary>
+        public static void addObject(BaseObject gameObject)
+        {
+            gameObject.transform.parent = bootManager.transform;
+        }
     }
 }

@@ -1,0 +1,13 @@
+using ni.utils.str;
+
+namespace ni.game.logic
+{
+    /// <summary>
+    /// Names the framework and the game share.
+    /// </summary>
+    public static class SystemStrings
+    {
+        public static readonly Str str_idle0 = Str.create("idle0");
+        public static readonly Str str_idle1 = Str.create("idle1");
+    }
+}
