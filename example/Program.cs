@@ -2,13 +2,17 @@ using System;
 using System.IO;
 using System.Linq;
 using dracula;
+using dracula.ui;
+using dracula.ui.extra;
 using dracula.ui.d9windows;
 using GameUi;
 using ni.camera.effects;
 using ni.game.based;
 using ni.game.based.text;
+using ni.game.based.ui;
 using ni.game.gameresources.events;
 using ni.game.logic;
+using ni.manuscript;
 using ni.serialization;
 using ni.ui;
 using TweenTools;
@@ -36,6 +40,29 @@ namespace Example
             cameraEffectsScene();
             scrollWindowScene();
             mapWindowsScene();
+            guideAndTutorialScene();
+        }
+
+        private static void guideAndTutorialScene()
+        {
+            Console.WriteLine("== Guide and tutorial");
+            for (int level = 1; level <= 2; level++)
+            {
+                LevelObject.loadLevel(level);
+                SingleGuideWindow guide = BaseObject.createObject<SingleGuideWindow>();
+                MeshAnimatorObject fill = guide.getChildByName<MeshAnimatorObject>("backgroundFill");
+                Material material = fill.GetComponent<Renderer>().sharedMaterial;
+                Vector4 tint = material.GetVector("_RGBT");
+                Console.WriteLine("level " + level + " guide: backgroundFill turned " + fill.transform.rotation.eulerAngles.z + ", texture "
+                    + material.GetTexture("_MainTex").name + ", tint (" + tint.x + ", " + tint.y + ", " + tint.z + ", " + tint.w + "), pages: "
+                    + string.Join(", ", guide.getChildByName<NISlideAreaNew>("NISlideAreaNew").getPages()));
+                Host.Click(guide.getChildByName<NIButton>("backButton").gameObject);
+                Console.WriteLine("back clicked; guide open: " + (GameObject.Find("SingleGuideWindow") != null));
+            }
+
+            Manuscript.run("OpenFaceTutorialBox");
+            Console.WriteLine("manuscript ran OpenFaceTutorialBox: FaceTutorialBox shows \""
+                + GameObject.Find("FaceTutorialBox").GetComponent<FaceTutorialBox>().getChildByName<TextObjectTMP>("Text").getText() + "\"");
         }
 
         private static void mapWindowsScene()

@@ -1,3 +1,4 @@
+using ni.game.logic;
 using ni.sound;
 using UnityEngine;
 
@@ -9,6 +10,8 @@ namespace TweenTools
     public static class GameServices
     {
         public static SoundManager aem;
+
+        public static StringsTable aep;
 
         /// <summary>
         /// The frame's delta time, as j last read it.

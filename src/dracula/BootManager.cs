@@ -1,10 +1,17 @@
 using b;
+using dracula.manuscript;
+using dracula.ui;
 using dracula.ui.d9windows;
+using dracula.ui.extra;
 using GameUi;
+using ni.animation.mesh;
 using ni.events;
 using ni.game.based;
 using ni.game.based.text;
+using ni.game.based.ui;
 using ni.game.gameresources;
+using ni.game.logic;
+using ni.manuscript;
 using ni.sound;
 using ni.ui;
 using TweenTools;
@@ -27,12 +34,17 @@ namespace dracula
             AppInfo.eventManager = new EventManager();
             AppInfo.db = new SaveData("Saves/save.json");
             AppInfo.frameTimer = new FrameTimer();
+            AppInfo.meshAnimationManager = new MeshAnimationManager();
             GameServices.aem = new SoundManager();
+            GameServices.aep = new StringsTable();
             myGameDataModel = new GameDataModel();
             BaseObjectFabric.register(new ScrollWindowFabric());
             register<BookWindow>(true);
             register<DrillWindow>(true);
             register<StonesWindow>(true);
+            register<SingleGuideWindow>(true);
+            register<FaceTutorialBox>(true);
+            register<NISlideAreaNew>(false);
             register<NIButton>(false);
             register<MeshAnimatorObject>(false);
             register<TextObjectTMP>(false);
@@ -40,6 +52,7 @@ namespace dracula
             register<SunRaysEffect>(false);
             register<WaterShineEffect>(false);
             register<WaterSurfaceEffect>(false);
+            Manuscript.registerExpression(new OpenFaceTutorialBox());
         }
 
         private void Update()

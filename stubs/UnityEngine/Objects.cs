@@ -225,12 +225,21 @@ namespace UnityEngine
     public static class Resources
     {
         /// <summary>
-        /// Reads Assets/Resources/&lt;path&gt;.txt under the working folder; null when it is missing.
+        /// Reads Assets/Resources/&lt;path&gt;.txt under the working folder as a TextAsset, or finds
+        /// &lt;path&gt;.png as a Texture; null when it is missing.
         /// </summary>
         public static T Load<T>(string path) where T : Object
         {
-            string file = Path.Combine("Assets", "Resources", path + ".txt");
-            return File.Exists(file) ? new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) } as T : null;
+            bool text = typeof(T) == typeof(TextAsset);
+            string file = Path.Combine("Assets", "Resources", path + (text ? ".txt" : ".png"));
+            if (!File.Exists(file))
+            {
+                return null;
+            }
+
+            Object asset = text ? new TextAsset(File.ReadAllText(file)) : new Texture();
+            asset.name = Path.GetFileName(path);
+            return asset as T;
         }
     }
 

@@ -4,9 +4,7 @@ using ni.game.based;
 using ni.game.logic;
 using ni.manuscript.expressions;
 using ni.manuscript.expressions.functions;
-using ni.utils.array;
 using ni.utils.math;
-using ni.utils.pool;
 using ni.utils.str;
 
 namespace dracula.manuscript

@@ -1,4 +1,5 @@
 using dracula;
+using ni.animation.mesh;
 using ni.events;
 
 namespace ni.game.based
@@ -11,6 +12,7 @@ namespace ni.game.based
         public static EventManager eventManager;
         public static SaveData db;
         public static FrameTimer frameTimer;
+        public static MeshAnimationManager meshAnimationManager;
         internal static BootManager bootManager;
 
         public static BootManager getBootManager()

@@ -22,18 +22,40 @@ namespace ni.game.gameresources
                 JsonSerializer item = comics.getItem(i);
                 if (item.getStr("group") == group && item.getStr("name") == name)
                 {
-                    List<string> pages = new List<string>();
-                    JsonSerializer.Array pageItems = item.getArray("pages");
-                    for (int page = 0; page < pageItems.size(); page++)
-                    {
-                        pages.Add(pageItems.getItem(page).getString("image", ""));
-                    }
-
-                    return new Comics(group, name, pages);
+                    return new Comics(group, name, getPages(item));
                 }
             }
 
             return null;
+        }
+
+        /// <summary>
+        /// The guide pages of the level; none when it has no guide.
+        /// </summary>
+        public List<string> getGuidePages(int level)
+        {
+            JsonSerializer.Array guides = myData.getArray("guides");
+            for (int i = 0; i < guides.size(); i++)
+            {
+                if (guides.getItem(i).getFloat("level", 0) == level)
+                {
+                    return getPages(guides.getItem(i));
+                }
+            }
+
+            return new List<string>();
+        }
+
+        private static List<string> getPages(JsonSerializer item)
+        {
+            List<string> pages = new List<string>();
+            JsonSerializer.Array pageItems = item.getArray("pages");
+            for (int page = 0; page < pageItems.size(); page++)
+            {
+                pages.Add(pageItems.getItem(page).getString("image", ""));
+            }
+
+            return pages;
         }
     }
 
