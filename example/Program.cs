@@ -6,6 +6,7 @@ using dracula.ui;
 using dracula.ui.extra;
 using dracula.ui.d9windows;
 using GameUi;
+using Popups;
 using ni.camera.effects;
 using ni.game.based;
 using ni.game.based.text;
@@ -13,6 +14,8 @@ using ni.game.based.ui;
 using ni.game.gameresources.events;
 using ni.game.logic;
 using ni.manuscript;
+using ni.utils.calc;
+using ni.utils.str;
 using ni.serialization;
 using ni.ui;
 using TweenTools;
@@ -41,6 +44,57 @@ namespace Example
             scrollWindowScene();
             mapWindowsScene();
             guideAndTutorialScene();
+            taskLineScene();
+            craftHighlightScene();
+        }
+
+        private static void taskLineScene()
+        {
+            Console.WriteLine("== Task line");
+            CalcVarBase wood = new CalcVarBase(Str.create("wood"), 2);
+            Task collect = new Task(Str.create("task_collect_wood"), new SubCondition(wood, ">=", 10));
+            TaskDisplay display = BaseObject.createObject<TaskDisplay>();
+            TextObjectTMP text = display.getChildByName<TextObjectTMP>("TaskText");
+            display.BindTask(collect);
+            Console.WriteLine("task: " + text.getText() + ", panel width " + display.GetPanelWidth());
+            wood.setValue(7);
+            Console.WriteLine("wood 7: " + text.getText());
+            wood.setValue(10);
+            Console.WriteLine("wood 10: " + text.getText() + " in " + text.getFontStyle());
+            for (int i = 0; i < 3; i++)
+            {
+                Host.Frame(0.25f);
+            }
+
+            display.BindTask(new Task(Str.create("task_build_house"), new SubCondition(new CalcVarBase(Str.create("houses"), 0), ">=", 1)));
+            wood.setValue(3);
+            Console.WriteLine("rebound: " + text.getText() + " (wood changes no longer show)");
+            display.destroy();
+        }
+
+        private static void craftHighlightScene()
+        {
+            Console.WriteLine("== Craft highlight");
+            JsonSerializer panel = new JsonSerializer();
+            JsonSerializer.Array buttons = panel.addArray("children");
+            for (int i = 0; i < 3; i++)
+            {
+                JsonSerializer button = buttons.addItem();
+                button.add("class", "CraftButton");
+                button.add("name", "CraftButton" + i);
+                button.add("craftRecipeType", i);
+            }
+
+            BaseObject.createObject<DisplayObject>(panel);
+            foreach (int level in new[] { 1, 5 })
+            {
+                LevelObject.loadLevel(level);
+                CraftHighlightPopup popup = BaseObject.createObject<CraftHighlightPopup>();
+                Host.Frame(0.25f);
+                Console.WriteLine("level " + level + " (" + string.Join(", ", LevelObject.getLevelObject().getVariables()) + "): blinking "
+                    + string.Join(" ", Enumerable.Range(0, 3).Where(i => GameObject.Find("CraftButton" + i).transform.localScale.x != 1).Select(i => "CraftButton" + i)));
+                popup.destroy();
+            }
         }
 
         private static void guideAndTutorialScene()

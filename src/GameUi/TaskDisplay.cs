@@ -5,7 +5,6 @@ using ni.game.based.text;
 using ni.game.gameresources.events;
 using ni.game.logic;
 using ni.game.logic.actions;
-using ni.game.logic.interfaces;
 using ni.utils.str;
 using ni.utils.math;
 using UnityEngine;
@@ -124,7 +123,7 @@ namespace GameUi
                 {
                     // The show tween is cached on the strike line's entity under str_show, so
                     // later completions reuse it and do not add another finish callback.
-                    global::F.EntityComponent component = completeLine.getEntity().a<global::F.EntityComponent>(global::F.EntityComponent.chy);
+                    global::F.EntityComponent component = completeLine.getEntity().getComponent<global::F.EntityComponent>(global::F.EntityComponent.chy);
                     TweenHandle showTween = component.A(SystemStrings.str_show);
                     if (showTween == null)
                     {
@@ -133,13 +132,13 @@ namespace GameUi
                         
                         showTween.A( new StateCallback( () =>
                         {
-                            GameServices.aeg.fireEvent( new ActionEvent( "updateTasksPanel" ) );
+                            AppInfo.eventManager.fireEvent( new ActionEvent( "updateTasksPanel" ) );
                         } ) );
                     }
 
                     // Restarts the cached tween before it is queued again.
                     showTween.a();
-                    TweenRunner.A( showTween );
+                    TweenRunner.start( showTween );
                 }
 
                 completeLine.setActive(complete);

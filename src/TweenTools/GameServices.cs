@@ -1,4 +1,5 @@
 using ni.game.logic;
+using ni.game.logic.craft;
 using ni.sound;
 using UnityEngine;
 
@@ -12,6 +13,8 @@ namespace TweenTools
         public static SoundManager aem;
 
         public static StringsTable aep;
+
+        public static CraftManager aez;
 
         /// <summary>
         /// The frame's delta time, as j last read it.

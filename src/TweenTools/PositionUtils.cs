@@ -32,6 +32,14 @@ namespace TweenTools
             transform.localPosition = new Vector3(position.x, position.y, z);
         }
 
+        /// <summary>
+        /// Sets a uniform local scale.
+        /// </summary>
+        public static void A(RectTransform transform, float scale)
+        {
+            transform.localScale = new Vector3(scale, scale, scale);
+        }
+
         public static Vector3 setX(Vector3 position, float x)
         {
             return new Vector3(x, position.y, position.z);

@@ -11,6 +11,7 @@ using ni.game.based.text;
 using ni.game.based.ui;
 using ni.game.gameresources;
 using ni.game.logic;
+using ni.game.logic.craft;
 using ni.manuscript;
 using ni.sound;
 using ni.ui;
@@ -37,6 +38,7 @@ namespace dracula
             AppInfo.meshAnimationManager = new MeshAnimationManager();
             GameServices.aem = new SoundManager();
             GameServices.aep = new StringsTable();
+            GameServices.aez = new CraftManager();
             myGameDataModel = new GameDataModel();
             BaseObjectFabric.register(new ScrollWindowFabric());
             register<BookWindow>(true);
@@ -45,6 +47,7 @@ namespace dracula
             register<SingleGuideWindow>(true);
             register<FaceTutorialBox>(true);
             register<NISlideAreaNew>(false);
+            register<CraftButton>(false);
             register<NIButton>(false);
             register<MeshAnimatorObject>(false);
             register<TextObjectTMP>(false);

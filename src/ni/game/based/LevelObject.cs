@@ -1,16 +1,22 @@
+using System.Collections.Generic;
+using ni.serialization;
+using ni.utils.str;
+
 namespace ni.game.based
 {
     /// <summary>
-    /// The level that is loaded.
+    /// The level that is loaded, with its data from Resources/Levels/Level&lt;number&gt;.
     /// </summary>
     public class LevelObject
     {
         private static LevelObject myLoaded;
         private readonly int myLevelNum;
+        private readonly JsonSerializer myData;
 
         private LevelObject(int levelNum)
         {
             myLevelNum = levelNum;
+            myData = JsonSerializer.createFromTextFile("Levels/", "Level" + levelNum, false) ?? new JsonSerializer();
         }
 
         /// <summary>
@@ -29,6 +35,21 @@ namespace ni.game.based
         public int getLevelNum()
         {
             return myLevelNum;
+        }
+
+        /// <summary>
+        /// The names of the variables the level plays with.
+        /// </summary>
+        public List<Str> getVariables()
+        {
+            List<Str> variables = new List<Str>();
+            JsonSerializer.Array items = myData.getArray("variables");
+            for (int i = 0; items != null && i < items.size(); i++)
+            {
+                variables.Add(items.getItem(i).getStr("name"));
+            }
+
+            return variables;
         }
     }
 }

@@ -1,10 +1,14 @@
+using d;
+using F;
 using ni.animation.mesh;
+using ni.utils.str;
 using UnityEngine;
 
 namespace ni.game.based
 {
     /// <summary>
-    /// A scene object shown by a mesh animator.
+    /// A scene object shown by a mesh animator; its meshes are blank unit squares here, as there is
+    /// no art.
     /// </summary>
     public class MeshAnimatorObject : DisplayObject
     {
@@ -12,10 +16,40 @@ namespace ni.game.based
 
         public TransformDataComponent TransformDataComponent;
 
+        private Str myMesh;
+        private Entity myEntity;
+
         private void Awake()
         {
             myMeshAnimator = gameObject.AddComponent<MeshAnimator>();
             TransformDataComponent = new TransformDataComponent(transform);
+        }
+
+        public void setMesh(Str mesh)
+        {
+            myMesh = mesh;
+        }
+
+        /// <summary>
+        /// The size of the mesh's bounding box, scaled.
+        /// </summary>
+        public Vector3 getAABBSize()
+        {
+            return new Vector3(transform.localScale.x, transform.localScale.y, 0);
+        }
+
+        /// <summary>
+        /// The object's entity, made with its tween store on first use.
+        /// </summary>
+        public Entity getEntity()
+        {
+            if (myEntity == null)
+            {
+                myEntity = new Entity();
+                myEntity.addComponent(EntityComponent.chy, new EntityComponent());
+            }
+
+            return myEntity;
         }
     }
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ni.serialization;
 using ni.utils.str;
 
@@ -16,6 +17,14 @@ namespace ni.game.logic
         public string A(Str key)
         {
             return myStrings.getString(key.String, key.String);
+        }
+
+        /// <summary>
+        /// The text kept for a key that the game itself needs; throws when the table has none.
+        /// </summary>
+        public string a(Str key)
+        {
+            return myStrings.getString(key.String, null) ?? throw new KeyNotFoundException("No text for the key " + key);
         }
     }
 }
