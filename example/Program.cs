@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using dracula;
+using dracula.logic;
 using dracula.ui;
 using dracula.ui.extra;
 using dracula.ui.d9windows;
@@ -13,6 +14,8 @@ using ni.game.based.text;
 using ni.game.based.ui;
 using ni.game.gameresources.events;
 using ni.game.logic;
+using ni.game.logic.features;
+using ni.animation.mesh;
 using ni.manuscript;
 using ni.utils.calc;
 using ni.utils.str;
@@ -46,6 +49,33 @@ namespace Example
             guideAndTutorialScene();
             taskLineScene();
             craftHighlightScene();
+            featureScene();
+        }
+
+        private static void featureScene()
+        {
+            Console.WriteLine("== A feature that runs both actions");
+            LevelObject level = LevelObject.loadLevel(7);
+            JsonSerializer tavernJson = JsonSerializer.parse("{ \"name\": \"Tavern\", \"parts\": [ { \"name\": \"door\" }, { \"name\": \"door_open\" }, { \"name\": \"roof\" } ] }");
+            MeshAnimatorObject tavern = BaseObject.createObject<MeshAnimatorObject>(tavernJson);
+            FeatureBase feature = FeatureBase.createFromJson(JsonSerializer.parse(@"{ ""actions"": [
+                { ""type"": ""changeVariables"", ""customVar"": ""traderGoods"", ""expressions"": ""gold=gold+1"" },
+                { ""type"": ""ChangePartAction"", ""partName"": ""door"", ""sequence"": ""open"", ""searchFoolName"": false, ""randomFPS"": true } ] }"));
+            Console.WriteLine("level 7 makes the change-variables action a " + feature.getActionsByType(SystemStrings.str_changeVariables)[0].GetType().Name
+                + " that changes " + DraculaLogicHelper.getFirstChangedVariable(feature.getActionsByType(SystemStrings.str_changeVariables)).getName());
+            feature.process(tavern.getEntity(), () => Console.WriteLine("feature done"));
+            Console.WriteLine("traderCoins " + AppInfo.calculation.getVariableValueAsInt(Str.create("traderCoins")) + ", gold " + AppInfo.calculation.getVariableValueAsInt(Str.create("gold")));
+            foreach (SequencePart part in tavern.myMeshAnimator.getParts())
+            {
+                MeshAnimator animator = (MeshAnimator) part.mySequencePart;
+                Console.WriteLine("  part " + part.mySequenceName + ": sequence " + (animator.getSequence()?.String ?? "-") + ", fps " + animator.getSequenceFPS(Str.create("open")));
+            }
+
+            Console.WriteLine("stars for 100 s, 150 s, 250 s, 400 s: " + string.Join(" ", new[] { 100, 150, 250, 400 }.Select(t => DraculaLogicHelper.getLevelStarsAmount(t, level))));
+            AppInfo.db.setInt(AppInfo.getCurrentPlayer() + "_SHOP_POINTS", 1250);
+            TextObjectTMP coins = BaseObject.createObject<TextObjectTMP>();
+            DraculaLogicHelper.setTotalCoinsText(coins);
+            Console.WriteLine("coins text: " + coins.getText());
         }
 
         private static void taskLineScene()

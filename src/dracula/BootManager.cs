@@ -1,4 +1,5 @@
 using b;
+using dracula.logic.features;
 using dracula.manuscript;
 using dracula.ui;
 using dracula.ui.d9windows;
@@ -11,10 +12,14 @@ using ni.game.based.text;
 using ni.game.based.ui;
 using ni.game.gameresources;
 using ni.game.logic;
+using ni.game.logic.actions;
 using ni.game.logic.craft;
 using ni.manuscript;
 using ni.sound;
 using ni.ui;
+using ni.utils.calc;
+using ni.utils.str;
+using TweenSetters;
 using TweenTools;
 using UnityEngine;
 
@@ -36,6 +41,8 @@ namespace dracula
             AppInfo.db = new SaveData("Saves/save.json");
             AppInfo.frameTimer = new FrameTimer();
             AppInfo.meshAnimationManager = new MeshAnimationManager();
+            AppInfo.calculation = new Calculation();
+            AppInfo.currentPlayer = Str.create("Player");
             GameServices.aem = new SoundManager();
             GameServices.aep = new StringsTable();
             GameServices.aez = new CraftManager();
@@ -56,6 +63,8 @@ namespace dracula
             register<WaterShineEffect>(false);
             register<WaterSurfaceEffect>(false);
             Manuscript.registerExpression(new OpenFaceTutorialBox());
+            ActionBase.registerAction(new TraderVariablesAction());
+            ActionBase.registerAction(new ChangePartAction());
         }
 
         private void Update()

@@ -6,7 +6,6 @@ using ni.game.logic.features;
 using ni.manuscript;
 using ni.utils;
 using ni.utils.calc;
-using ni.utils.cams;
 using ni.utils.math;
 using ni.utils.str;
 using TweenTools;

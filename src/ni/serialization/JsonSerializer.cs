@@ -67,6 +67,11 @@ namespace ni.serialization
             return text == null ? defaultValue : bool.Parse(text);
         }
 
+        public JsonSerializer getObject(string key)
+        {
+            return myData[key] is JsonObject item ? new JsonSerializer(item) : null;
+        }
+
         public Array getArray(string key)
         {
             return myData[key] is JsonArray items ? new Array(items) : null;

@@ -16,6 +16,8 @@ namespace ni.animation.mesh
     public class MeshAnimator : MonoBehaviour
     {
         private readonly List<CompletionCallback> myClickListeners = new List<CompletionCallback>();
+        private readonly List<SequencePart> myParts = new List<SequencePart>();
+        private readonly Dictionary<Str, int> mySequenceFPS = new Dictionary<Str, int>();
         private Str mySequence;
 
         /// <summary>
@@ -38,6 +40,26 @@ namespace ni.animation.mesh
         public Str getSequence()
         {
             return mySequence;
+        }
+
+        public void setSequenceFPS(Str sequence, int fps)
+        {
+            mySequenceFPS[sequence] = fps;
+        }
+
+        public int getSequenceFPS(Str sequence)
+        {
+            return mySequenceFPS.GetValueOrDefault(sequence);
+        }
+
+        public List<SequencePart> getParts()
+        {
+            return myParts;
+        }
+
+        public void setActive(bool active)
+        {
+            gameObject.SetActive(active);
         }
 
         /// <summary>

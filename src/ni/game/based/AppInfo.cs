@@ -1,6 +1,8 @@
 using dracula;
 using ni.animation.mesh;
 using ni.events;
+using ni.utils.calc;
+using ni.utils.str;
 
 namespace ni.game.based
 {
@@ -13,7 +15,17 @@ namespace ni.game.based
         public static SaveData db;
         public static FrameTimer frameTimer;
         public static MeshAnimationManager meshAnimationManager;
+        public static Calculation calculation;
         internal static BootManager bootManager;
+        internal static Str currentPlayer;
+
+        /// <summary>
+        /// The name of the player whose progress is played.
+        /// </summary>
+        public static Str getCurrentPlayer()
+        {
+            return currentPlayer;
+        }
 
         public static BootManager getBootManager()
         {

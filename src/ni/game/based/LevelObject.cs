@@ -38,6 +38,32 @@ namespace ni.game.based
         }
 
         /// <summary>
+        /// A string the level keeps under key; empty when it has none.
+        /// </summary>
+        public Str getLevelString(Str key)
+        {
+            return myData.getStr(key.String);
+        }
+
+        /// <summary>
+        /// The time, in seconds, that a level must be finished under for three stars.
+        /// </summary>
+        public int getLevel3StarsTime()
+        {
+            return (int) myData.getFloat("level3StarsTime", 0);
+        }
+
+        public int getLevel2StarsTime()
+        {
+            return (int) myData.getFloat("level2StarsTime", 0);
+        }
+
+        public int getLevel1StarsTime()
+        {
+            return (int) myData.getFloat("level1StarsTime", 0);
+        }
+
+        /// <summary>
         /// The names of the variables the level plays with.
         /// </summary>
         public List<Str> getVariables()

@@ -1,6 +1,7 @@
 using d;
 using F;
 using ni.animation.mesh;
+using ni.serialization;
 using ni.utils.str;
 using UnityEngine;
 
@@ -39,7 +40,23 @@ namespace ni.game.based
         }
 
         /// <summary>
-        /// The object's entity, made with its tween store on first use.
+        /// Also makes the mesh's "parts", each played by an animator of its own.
+        /// </summary>
+        protected override void _unSerializeImpl(JsonSerializer json, bool notifyCreated)
+        {
+            JsonSerializer.Array parts = json.getArray("parts");
+            for (int i = 0; parts != null && i < parts.size(); i++)
+            {
+                GameObject part = new GameObject(parts.getItem(i).getString("name", ""));
+                part.transform.parent = transform;
+                myMeshAnimator.getParts().Add(new SequencePart(Str.create(part.name), part.AddComponent<MeshAnimator>()));
+            }
+
+            base._unSerializeImpl(json, notifyCreated);
+        }
+
+        /// <summary>
+        /// The object's entity, made with its tween store and mesh parts on first use.
         /// </summary>
         public Entity getEntity()
         {
@@ -47,6 +64,7 @@ namespace ni.game.based
             {
                 myEntity = new Entity();
                 myEntity.addComponent(EntityComponent.chy, new EntityComponent());
+                myEntity.addComponent(MeshPartsComponent.componentType, new MeshPartsComponent(myMeshAnimator));
             }
 
             return myEntity;

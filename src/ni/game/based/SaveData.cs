@@ -28,6 +28,24 @@ namespace ni.game.based
         }
 
         /// <summary>
+        /// Whether the flag is set.
+        /// </summary>
+        public bool hasFlag(string key)
+        {
+            return getBool(key, false);
+        }
+
+        public int getInt(string key)
+        {
+            return (int) myValues.getFloat(key, 0);
+        }
+
+        public void setInt(string key, int value)
+        {
+            myValues.add(key, value);
+        }
+
+        /// <summary>
         /// Writes the save file now; inBackground is for platforms that write later.
         /// </summary>
         public void save(bool inBackground)
