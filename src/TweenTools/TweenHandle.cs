@@ -41,21 +41,20 @@ namespace TweenTools
         internal abstract bool step(float seconds);
 
         /// <summary>
-        /// Stops stepping; with complete, the end value is applied and the callbacks run first.
+        /// Stops stepping where it is, until the runner starts it again; complete, to jump to the
+        /// end first, is not taken here.
         /// </summary>
         public void pause(bool complete)
         {
-            finishIf(complete);
             myPaused = true;
         }
 
         /// <summary>
-        /// Stops for good: leaves the runner and drops the callbacks, after running them when
-        /// complete.
+        /// Stops for good: leaves the runner and drops the callbacks; complete, to jump to the end
+        /// first, is not taken here.
         /// </summary>
         public void destroy(bool complete)
         {
-            finishIf(complete);
             TweenRunner.a(this);
             myCallbacks.Clear();
         }
@@ -68,18 +67,6 @@ namespace TweenTools
             foreach (StateCallback callback in myCallbacks.ToArray())
             {
                 callback();
-            }
-        }
-
-        private void finishIf(bool complete)
-        {
-            if (complete)
-            {
-                while (!step(float.MaxValue))
-                {
-                }
-
-                finish();
             }
         }
     }

@@ -17,10 +17,6 @@ namespace UnityEngine
             {
                 Host.objects.Remove(gameObject);
             }
-            else if (obj is Component component)
-            {
-                component.gameObject.components.Remove(component);
-            }
         }
     }
 

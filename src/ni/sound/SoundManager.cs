@@ -1,3 +1,4 @@
+// Plain stand-in for the game's sound service: there is no sound device here.
 using System.Collections.Generic;
 
 namespace ni.sound

@@ -21,7 +21,8 @@ namespace ni.animation.mesh
         private Str mySequence;
 
         /// <summary>
-        /// When set, a click must also hit the mesh itself; off, the collider alone decides.
+        /// Whether a click must also hit the mesh itself in the mesh animation system; there is no
+        /// such system here, so the collider alone decides.
         /// </summary>
         public bool CheckMeshAnimationSystem = true;
 

@@ -18,16 +18,13 @@ namespace ni.utils.str
 
         public static Str create(string text)
         {
-            lock (myPool)
+            if (!myPool.TryGetValue(text, out Str str))
             {
-                if (!myPool.TryGetValue(text, out Str str))
-                {
-                    str = new Str(text);
-                    myPool.Add(text, str);
-                }
-
-                return str;
+                str = new Str(text);
+                myPool.Add(text, str);
             }
+
+            return str;
         }
 
         public static bool isNullOrEmpty(Str str)
