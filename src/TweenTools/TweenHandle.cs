@@ -14,6 +14,8 @@ namespace TweenTools
 
         internal bool myPaused;
 
+        internal StateCallback myOnDestroy;
+
         /// <summary>
         /// A handle that is not reusable is destroyed when it finishes.
         /// </summary>
@@ -50,13 +52,14 @@ namespace TweenTools
         }
 
         /// <summary>
-        /// Stops for good: leaves the runner and drops the callbacks; complete, to jump to the end
-        /// first, is not taken here.
+        /// Stops for good: leaves the runner, drops the callbacks and calls myOnDestroy; complete,
+        /// to jump to the end first, is not taken here.
         /// </summary>
         public void destroy(bool complete)
         {
             TweenRunner.a(this);
             myCallbacks.Clear();
+            myOnDestroy?.Invoke();
         }
 
         /// <summary>

@@ -143,6 +143,9 @@ namespace Program.Tests
                 {
                     Host.Click(stone.gameObject);
                 }
+
+                Assert.Equal(1, stone.transform.localScale.x);
+                Host.Frame(0.13f);
             }
 
             Host.Click(broken[0].gameObject);
@@ -163,9 +166,8 @@ namespace Program.Tests
             Assert.Null(AppInfo.getBootManager().getPlayingComics());
             Host.Frame(0.5f);
             Assert.Equal(new[] { "minigame_comics2_1", "minigame_comics2_2" }, AppInfo.getBootManager().getPlayingComics().pages);
-            float scale = shard(window, "shard31").transform.localScale.x;
             Host.Frame(0.3f);
-            Assert.Equal(scale, shard(window, "shard31").transform.localScale.x);
+            Assert.All(shards(window), s => Assert.Equal(1, s.transform.localScale.x));
             Host.Click(window.getChildByName<NIButton>("backButton").gameObject);
             Assert.Single(closed);
         }

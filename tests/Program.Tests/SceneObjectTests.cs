@@ -67,7 +67,9 @@ namespace Program.Tests
             ScrollWindow window = BaseObject.createObject<ScrollWindow>();
             Assert.Equal(new[] { "flying scrolls" }, GameServices.aem.played);
             Assert.Equal(new[] { "messageGodBoxCreated" }, myActions);
-            Host.Click(window.getChildByName<NIButton>("OK_btn").gameObject);
+            GameObject ok = window.getChildByName<NIButton>("OK_btn").gameObject;
+            Host.Click(ok);
+            Host.Click(ok);
             Assert.Equal(new[] { "flying scrolls", "flying scrolls_1" }, GameServices.aem.played);
             Assert.Null(GameObject.Find("ScrollWindow"));
             Assert.Null(GameObject.Find("OK_btn"));

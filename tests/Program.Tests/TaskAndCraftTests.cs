@@ -97,11 +97,25 @@ namespace Program.Tests
                 button.add("craftRecipeType", i);
             }
 
-            BaseObject.createObject<DisplayObject>(panel);
+            DisplayObject panelObject = BaseObject.createObject<DisplayObject>(panel);
             LevelObject.loadLevel(level);
             BaseObject.createObject<CraftHighlightPopup>();
             Host.Frame(0.25f);
-            Assert.Equal(blinking, Enumerable.Range(0, 3).Select(i => GameObject.Find("CraftButton" + i).transform.localScale.x != 1));
+            Transform[] transforms = Enumerable.Range(0, 3).Select(i => GameObject.Find("CraftButton" + i).transform).ToArray();
+            Assert.Equal(blinking, transforms.Select(t => t.localScale.x != 1));
+
+            BaseObject.createObject<CraftHighlightPopup>();
+            List<float> scales = new List<float>();
+            for (int i = 0; i < 40; i++)
+            {
+                Host.Frame(0.05f);
+                scales.Add(transforms[0].localScale.x);
+            }
+
+            Assert.InRange(scales.Max(), 1, 1.1001f);
+            panelObject.destroy();
+            Host.Frame(0.1f);
+            Assert.All(transforms, t => Assert.Equal(1, t.localScale.x));
         }
 
         private Task collectWood(string op)

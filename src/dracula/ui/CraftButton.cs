@@ -10,6 +10,7 @@ namespace dracula.ui
     public class CraftButton : MeshAnimatorObject
     {
         private int myCraftRecipeType;
+        private TweenHandle myBlink;
 
         public int getCraftRecipeType()
         {
@@ -17,11 +18,16 @@ namespace dracula.ui
         }
 
         /// <summary>
-        /// Pulses the button until it is destroyed, to draw the eye.
+        /// Pulses the button until it is destroyed, to draw the eye; a blinking button is not
+        /// started again.
         /// </summary>
         public void startBlinking()
         {
-            TweenFactory.createPulse(myMeshAnimator, true);
+            if (myBlink == null)
+            {
+                myBlink = TweenFactory.createPulse(myMeshAnimator, true);
+                addDestroyHandler(() => myBlink.destroy(false), this);
+            }
         }
 
         protected override void _unSerializeImpl(JsonSerializer json, bool notifyCreated)
