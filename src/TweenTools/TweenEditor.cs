@@ -4,6 +4,7 @@ using TweenSetters;
 using ni.serialization;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using ni.utils.math;
@@ -43,6 +44,10 @@ namespace TweenTools
         /// one starts.
         /// </summary>
         private TweenHandle currentTween;
+        /// <summary>
+        /// Text last shown in each value field, kept while a number is partly typed.
+        /// </summary>
+        private Dictionary<string, string> typedTexts = new Dictionary<string, string>();
 
         private void Start()
         {
@@ -117,9 +122,9 @@ namespace TweenTools
             }
             if (GUILayout.Button("load name to chain"))
             {
-                // A failed load adds null to the chain, because Deserialize returns null for an
-                // unknown class.
-                chain.Add(TweenSerializer.LoadTween("Tweens/" + global::a.L.B(TweenName), TargetTransform));
+                // A file of unknown class loads as null, which is not added to the chain.
+                TweenHandle loaded = TweenSerializer.LoadTween("Tweens/" + global::a.L.B(TweenName), TargetTransform);
+                if (loaded != null) { chain.Add(loaded); }
             }
             if (GUILayout.Button("play chain") && chain.Count > 0)
             {
@@ -187,13 +192,23 @@ namespace TweenTools
             TweenName = GUILayout.TextField(TweenName, 25);
 
             GUILayout.Label("duration: ");
-            // Each frame the text is parsed back into a float, so an entry that is partly typed or
-            // invalid is replaced by whatever ParseToFloat returns for it.
-            Duration = NIMathUtils.ParseToFloat(GUILayout.TextField(Duration.ToString(), 25));
+            // Each frame the text is parsed back into a float, so an invalid entry is replaced by
+            // whatever ParseToFloat returns for it; a partly typed number stays.
+            Duration = ValueField("duration", Duration);
             GUILayout.Label("startValue: ");
-            StartValue = NIMathUtils.ParseToFloat(GUILayout.TextField(StartValue.ToString(), 25));
+            StartValue = ValueField("startValue", StartValue);
             GUILayout.Label("endValue: ");
-            EndValue = NIMathUtils.ParseToFloat(GUILayout.TextField(EndValue.ToString(), 25));
+            EndValue = ValueField("endValue", EndValue);
+        }
+
+        private float ValueField(string key, float value)
+        {
+            string text = typedTexts.GetValueOrDefault(key, value.ToString());
+            // A partly typed number reads as the value once a digit is added: "2." as "2.0", "-" as
+            // "-0".
+            bool typing = float.TryParse(text + "0", NumberStyles.Float, CultureInfo.InvariantCulture, out float typed) && typed == value;
+            typedTexts[key] = GUILayout.TextField(typing ? text : value.ToString(), 25);
+            return NIMathUtils.ParseToFloat(typedTexts[key]);
         }
         private void DrawEasePanels()
         {

@@ -143,10 +143,15 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void aFileOfUnknownClassLoadsAsNull()
+        public void aFileOfUnknownClassLoadsAsNullAndIsNotAddedToTheChain()
         {
             new global::a.m("Assets/Resources/Tweens/Unknown.txt").a("{\"class\": \"Spline\"}");
             Assert.Null(TweenSerializer.LoadTween("Tweens/Unknown", myTarget.transform));
+            startEditor();
+            type("Name: ", "Unknown");
+            click("load name to chain");
+            Host.Frame(0.5f);
+            Assert.Contains("Current Chain Length: 0", Host.shown);
         }
 
         [Fact]
