@@ -9,19 +9,19 @@ namespace F
     /// </summary>
     public class EntityComponent
     {
-        public static readonly Str chy = Str.create("entityComponent");
+        public static readonly Str componentType = Str.create("entityComponent");
 
         private readonly Dictionary<Str, TweenHandle> myTweens = new Dictionary<Str, TweenHandle>();
 
         /// <summary>
         /// The tween kept under name, or null.
         /// </summary>
-        public TweenHandle A(Str name)
+        public TweenHandle getTween(Str name)
         {
             return myTweens.GetValueOrDefault(name);
         }
 
-        public void A(Str name, TweenHandle tween)
+        public void setTween(Str name, TweenHandle tween)
         {
             myTweens[name] = tween;
         }

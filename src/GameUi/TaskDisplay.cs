@@ -40,7 +40,7 @@ namespace GameUi
         {
             taskText = createObject<TextObjectTMP>();
             taskText.name = "TaskText";
-            PositionUtils.A(taskText.getRectTransform(), 1f);
+            PositionUtils.setScale(taskText.getRectTransform(), 1f);
             taskText.getRectTransform().pivot = new Vector2(0, 0.5f);
             taskText.setAlignment(NITextAlignmentOptions.Left);
             taskText.setFontStyle(normalFontStyle);
@@ -123,21 +123,21 @@ namespace GameUi
                 {
                     // The show tween is cached on the strike line's entity under str_show, so
                     // later completions reuse it and do not add another finish callback.
-                    global::F.EntityComponent component = completeLine.getEntity().getComponent<global::F.EntityComponent>(global::F.EntityComponent.chy);
-                    TweenHandle showTween = component.A(SystemStrings.str_show);
+                    global::F.EntityComponent component = completeLine.getEntity().getComponent<global::F.EntityComponent>(global::F.EntityComponent.componentType);
+                    TweenHandle showTween = component.getTween(SystemStrings.str_show);
                     if (showTween == null)
                     {
                         showTween = CreateCompleteTween();
-                        component.A(SystemStrings.str_show, showTween);
+                        component.setTween(SystemStrings.str_show, showTween);
                         
-                        showTween.A( new StateCallback( () =>
+                        showTween.addFinishCallback( new StateCallback( () =>
                         {
                             AppInfo.eventManager.fireEvent( new ActionEvent( "updateTasksPanel" ) );
                         } ) );
                     }
 
                     // Restarts the cached tween before it is queued again.
-                    showTween.a();
+                    showTween.rewind();
                     TweenRunner.start( showTween );
                 }
 
@@ -161,7 +161,7 @@ namespace GameUi
         private TweenHandle CreateCompleteTween()
         {
             // A reusable 0.5s tween that grows the strike from 1% to full width.
-            Tween tween = new Tween(0.5f, 0.01f, 1f, new EaseDelegate(EaseFunctions.a), new SetterDelegate( SetCompleteLineProgress ), true);
+            Tween tween = new Tween(0.5f, 0.01f, 1f, new EaseDelegate(EaseFunctions.Linear), new SetterDelegate( SetCompleteLineProgress ), true);
             return tween;
         }
 

@@ -19,8 +19,8 @@ namespace TweenSetters
         {
             base.serialize(json);
             // The colour is stored as a decimal number string of an integer made by
-            // PositionUtils.A.
-            json.add("targetColor", PositionUtils.A(targetColor).ToString());
+            // PositionUtils.packColor.
+            json.add("targetColor", PositionUtils.packColor(targetColor).ToString());
         }
 
         public override void unSerialize(JsonSerializer json)
@@ -28,7 +28,7 @@ namespace TweenSetters
             base.unSerialize(json);
             // Parsed with base 10 to match serialize; an empty or missing value makes Convert
             // throw.
-            targetColor = PositionUtils.a(Convert.ToUInt32(json.getString("targetColor", ""), 10));
+            targetColor = PositionUtils.unpackColor(Convert.ToUInt32(json.getString("targetColor", ""), 10));
             // The delta is recomputed against the startColor taken at Bind, so Bind has to run
             // before this.
             colorDelta = targetColor - startColor;

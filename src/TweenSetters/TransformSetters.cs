@@ -24,7 +24,7 @@ namespace TweenSetters
 
         public override void Apply(object value)
         {
-            PositionUtils.b((Transform) BoundTarget, (float) value);
+            PositionUtils.setLocalX((Transform) BoundTarget, (float) value);
         }
     }
 
@@ -42,7 +42,7 @@ namespace TweenSetters
 
         public override void Apply(object value)
         {
-            PositionUtils.c((Transform) BoundTarget, (float) value);
+            PositionUtils.setLocalY((Transform) BoundTarget, (float) value);
         }
     }
 
@@ -60,7 +60,7 @@ namespace TweenSetters
 
         public override void Apply(object value)
         {
-            PositionUtils.a((Transform) BoundTarget, (float) value);
+            PositionUtils.setLocalZ((Transform) BoundTarget, (float) value);
         }
     }
 

@@ -5,7 +5,7 @@ namespace TweenTools
         /// <summary>
         /// Linear: the progress as it is.
         /// </summary>
-        public static float a(float progress)
+        public static float Linear(float progress)
         {
             return progress;
         }

@@ -8,7 +8,7 @@ namespace TweenTools
         /// <summary>
         /// Sets the local x.
         /// </summary>
-        public static void b(Transform transform, float x)
+        public static void setLocalX(Transform transform, float x)
         {
             Vector3 position = transform.localPosition;
             transform.localPosition = new Vector3(x, position.y, position.z);
@@ -17,7 +17,7 @@ namespace TweenTools
         /// <summary>
         /// Sets the local y.
         /// </summary>
-        public static void c(Transform transform, float y)
+        public static void setLocalY(Transform transform, float y)
         {
             Vector3 position = transform.localPosition;
             transform.localPosition = new Vector3(position.x, y, position.z);
@@ -26,7 +26,7 @@ namespace TweenTools
         /// <summary>
         /// Sets the local z.
         /// </summary>
-        public static void a(Transform transform, float z)
+        public static void setLocalZ(Transform transform, float z)
         {
             Vector3 position = transform.localPosition;
             transform.localPosition = new Vector3(position.x, position.y, z);
@@ -35,7 +35,7 @@ namespace TweenTools
         /// <summary>
         /// Sets a uniform local scale.
         /// </summary>
-        public static void A(RectTransform transform, float scale)
+        public static void setScale(RectTransform transform, float scale)
         {
             transform.localScale = new Vector3(scale, scale, scale);
         }
@@ -48,15 +48,15 @@ namespace TweenTools
         /// <summary>
         /// Packs a colour as 0xRRGGBBAA, a byte a channel.
         /// </summary>
-        public static uint A(Color color)
+        public static uint packColor(Color color)
         {
             return toByte(color.r) << 24 | toByte(color.g) << 16 | toByte(color.b) << 8 | toByte(color.a);
         }
 
         /// <summary>
-        /// Unpacks a colour that A packed.
+        /// Unpacks a colour that packColor packed.
         /// </summary>
-        public static Color a(uint rgba)
+        public static Color unpackColor(uint rgba)
         {
             return new Color((rgba >> 24) / 255f, (rgba >> 16 & 0xFF) / 255f, (rgba >> 8 & 0xFF) / 255f, (rgba & 0xFF) / 255f);
         }

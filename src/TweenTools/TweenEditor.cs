@@ -99,15 +99,15 @@ namespace TweenTools
             }
             if (GUILayout.Button("Load File"))
             {
-                // The typed name goes through a.L.B before being joined onto "Tweens/", while
-                // SaveTween writes the raw name under Assets/Resources/Tweens.
-                TweenHandle loaded = TweenSerializer.LoadTween("Tweens/" + global::a.L.B(TweenName), TargetTransform);
+                // The typed name goes through ResourceNames.forTypedName before being joined onto
+                // "Tweens/", while SaveTween writes the raw name under Assets/Resources/Tweens.
+                TweenHandle loaded = TweenSerializer.LoadTween("Tweens/" + global::a.ResourceNames.forTypedName(TweenName), TargetTransform);
                 // A single tween copies its values back into the edit fields and returns, so the
                 // chain is left as it was.
-                if (loaded is global::Tweens.Tween) { Duration = ((global::Tweens.Tween) loaded).D(); StartValue = ((global::Tweens.Tween) loaded).d(); EndValue = ((global::Tweens.Tween) loaded).E(); ease = ((global::Tweens.Tween) loaded).F(); setter = ((global::Tweens.Tween) loaded).e(); return; }
+                if (loaded is global::Tweens.Tween) { Duration = ((global::Tweens.Tween) loaded).getDuration(); StartValue = ((global::Tweens.Tween) loaded).getStartValue(); EndValue = ((global::Tweens.Tween) loaded).getFinishValue(); ease = ((global::Tweens.Tween) loaded).getEase(); setter = ((global::Tweens.Tween) loaded).getSetter(); return; }
                 // A loaded chain replaces the current chain list and leaves the single-tween
                 // fields unchanged.
-                if (loaded is global::Tweens.TweenChain) { chain = ((global::Tweens.TweenChain) loaded).c(); }
+                if (loaded is global::Tweens.TweenChain) { chain = ((global::Tweens.TweenChain) loaded).getTweens(); }
             }
         }
         private void DrawPlaybackButtons()
@@ -123,7 +123,7 @@ namespace TweenTools
             if (GUILayout.Button("load name to chain"))
             {
                 // A file of unknown class loads as null, which is not added to the chain.
-                TweenHandle loaded = TweenSerializer.LoadTween("Tweens/" + global::a.L.B(TweenName), TargetTransform);
+                TweenHandle loaded = TweenSerializer.LoadTween("Tweens/" + global::a.ResourceNames.forTypedName(TweenName), TargetTransform);
                 if (loaded != null) { chain.Add(loaded); }
             }
             if (GUILayout.Button("play chain") && chain.Count > 0)
@@ -154,7 +154,7 @@ namespace TweenTools
         {
             if (currentTween != null)
             {
-                TweenRunner.a(currentTween);
+                TweenRunner.stop(currentTween);
                 currentTween = null;
             }
             TargetTransform.position = new Vector3(-10, -4, 0);
@@ -177,7 +177,7 @@ namespace TweenTools
         {
             ResetTarget();
             currentTween = tween;
-            currentTween.A(new StateCallback(ResetTarget));
+            currentTween.addFinishCallback(new StateCallback(ResetTarget));
             TweenRunner.start(currentTween);
         }
 

@@ -21,9 +21,9 @@ namespace TweenTools
             Tween pulse = new Tween(PulseSeconds, 1, PulseScale, progress => (float) Math.Sin(Math.PI * progress),
                 value => transform.localScale = new Vector3(scale.x * (float) value, scale.y * (float) value, scale.z), true);
             pulse.myOnDestroy = () => transform.localScale = scale;
-            pulse.A(() =>
+            pulse.addFinishCallback(() =>
             {
-                pulse.a();
+                pulse.rewind();
                 TweenRunner.start(pulse);
             });
             if (start)

@@ -27,7 +27,7 @@ namespace TweenTools
         /// <summary>
         /// Adds a finish callback.
         /// </summary>
-        public void A(StateCallback callback)
+        public void addFinishCallback(StateCallback callback)
         {
             myCallbacks.Add(callback);
         }
@@ -35,7 +35,7 @@ namespace TweenTools
         /// <summary>
         /// Rewinds to the start.
         /// </summary>
-        public abstract void a();
+        public abstract void rewind();
 
         /// <summary>
         /// Advances by seconds and applies the value; true once the end is reached.
@@ -57,7 +57,7 @@ namespace TweenTools
         /// </summary>
         public void destroy(bool complete)
         {
-            TweenRunner.a(this);
+            TweenRunner.stop(this);
             myCallbacks.Clear();
             myOnDestroy?.Invoke();
         }

@@ -21,7 +21,7 @@ namespace TweenTools
         /// <summary>
         /// Stops a tween where it is.
         /// </summary>
-        public static void a(TweenHandle tween)
+        public static void stop(TweenHandle tween)
         {
             myRunning.Remove(tween);
         }

@@ -23,8 +23,8 @@ namespace TweenTools
             Serialize(json, tween);
             // Writes the file into the project's Resources/Tweens folder as "<name>.txt";
             // LoadTween is given a path under "Tweens/".
-            global::a.m file = new global::a.m("Assets/Resources/Tweens/" + name + ".txt");
-            file.a(json.serialize());
+            global::a.TextFile file = new global::a.TextFile("Assets/Resources/Tweens/" + name + ".txt");
+            file.write(json.serialize());
         }
 
         private static TweenHandle Deserialize(JsonSerializer json, object target, bool reusable)
@@ -77,7 +77,7 @@ namespace TweenTools
                     JsonSerializer child = children.getItem(index);
                     // Children are deserialized recursively, so chains can nest, and all of them
                     // share the same target and reusable flag.
-                    tweenChain.A(Deserialize(child, target, reusable));
+                    tweenChain.add(Deserialize(child, target, reusable));
                 }
             }
 
@@ -108,19 +108,19 @@ namespace TweenTools
         /// </summary>
         private static void Serialize(JsonSerializer json, global::Tweens.Tween tween)
         {
-            json.add("duration", tween.D());
-            json.add("startValue", tween.d());
-            json.add("finishValue", tween.E());
-            ((global::Tweens.TweenSetter) tween.e().Target).serialize(json);
+            json.add("duration", tween.getDuration());
+            json.add("startValue", tween.getStartValue());
+            json.add("finishValue", tween.getFinishValue());
+            ((global::Tweens.TweenSetter) tween.getSetter().Target).serialize(json);
 
-            json.add("tweenEaseType", tween.F().Method.ReflectedType.Name);
-            json.add("tweenEaseFunction", tween.F().Method.Name);
+            json.add("tweenEaseType", tween.getEase().Method.ReflectedType.Name);
+            json.add("tweenEaseFunction", tween.getEase().Method.Name);
         }
 
         private static void Serialize(JsonSerializer json, global::Tweens.TweenChain tweenChain)
         {
             // An empty chain writes no "children" key.
-            List<TweenHandle> tweens = tweenChain.c();
+            List<TweenHandle> tweens = tweenChain.getTweens();
             if (tweens.Count > 0)
             {
                 JsonSerializer.Array children = json.addArray("children");

@@ -25,17 +25,17 @@ namespace Tweens
             mySetter = setter;
         }
 
-        public float D() => myDuration;
+        public float getDuration() => myDuration;
 
-        public float d() => myStart;
+        public float getStartValue() => myStart;
 
-        public float E() => myFinish;
+        public float getFinishValue() => myFinish;
 
-        public SetterDelegate e() => mySetter;
+        public SetterDelegate getSetter() => mySetter;
 
-        public EaseDelegate F() => myEase;
+        public EaseDelegate getEase() => myEase;
 
-        public override void a()
+        public override void rewind()
         {
             myElapsed = 0;
         }

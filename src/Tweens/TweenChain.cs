@@ -24,14 +24,14 @@ namespace Tweens
         /// <summary>
         /// Appends a tween.
         /// </summary>
-        public void A(TweenHandle tween)
+        public void add(TweenHandle tween)
         {
             myTweens.Add(tween);
         }
 
-        public List<TweenHandle> c() => myTweens;
+        public List<TweenHandle> getTweens() => myTweens;
 
-        public override void a()
+        public override void rewind()
         {
             myIndex = 0;
             myCurrentBegun = false;
@@ -44,7 +44,7 @@ namespace Tweens
                 TweenHandle current = myTweens[myIndex];
                 if (!myCurrentBegun)
                 {
-                    current.a();
+                    current.rewind();
                     myCurrentBegun = true;
                 }
 

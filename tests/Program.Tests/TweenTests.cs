@@ -130,22 +130,22 @@ namespace Program.Tests
         {
             Transform t = myTarget.transform;
             TweenChain inner = new TweenChain(false);
-            inner.A(new Tween(1, 0, 2, new EaseDelegate(w.A), new SetterDelegate(new ScaleYSetter(t).Apply), false));
+            inner.add(new Tween(1, 0, 2, new EaseDelegate(w.A), new SetterDelegate(new ScaleYSetter(t).Apply), false));
             TweenSerializer.SaveTween(new TweenChain(new TweenHandle[] { new Tween(2, 1, 3, new EaseDelegate(Quad.In), new SetterDelegate(new PositionZSetter(t).Apply), false), inner }, false), "Nested");
 
             TweenChain loaded = (TweenChain) TweenSerializer.LoadTween("Tweens/Nested", t);
-            Assert.Equal(2, loaded.c().Count);
-            Assert.Equal(new[] { 2f, 1f, 3f }, new[] { ((Tween) loaded.c()[0]).D(), ((Tween) loaded.c()[0]).d(), ((Tween) loaded.c()[0]).E() });
-            Tween scale = (Tween) ((TweenChain) loaded.c()[1]).c()[0];
-            Assert.Equal(typeof(w).GetMethod("A"), scale.F().Method);
-            scale.e()(1.5f);
+            Assert.Equal(2, loaded.getTweens().Count);
+            Assert.Equal(new[] { 2f, 1f, 3f }, new[] { ((Tween) loaded.getTweens()[0]).getDuration(), ((Tween) loaded.getTweens()[0]).getStartValue(), ((Tween) loaded.getTweens()[0]).getFinishValue() });
+            Tween scale = (Tween) ((TweenChain) loaded.getTweens()[1]).getTweens()[0];
+            Assert.Equal(typeof(w).GetMethod("A"), scale.getEase().Method);
+            scale.getSetter()(1.5f);
             Assert.Equal(1.5f, t.localScale.y);
         }
 
         [Fact]
         public void aFileOfUnknownClassLoadsAsNullAndIsNotAddedToTheChain()
         {
-            new global::a.m("Assets/Resources/Tweens/Unknown.txt").a("{\"class\": \"Spline\"}");
+            new global::a.TextFile("Assets/Resources/Tweens/Unknown.txt").write("{\"class\": \"Spline\"}");
             Assert.Null(TweenSerializer.LoadTween("Tweens/Unknown", myTarget.transform));
             startEditor();
             type("Name: ", "Unknown");

@@ -63,7 +63,7 @@ namespace ni.game.based
             if (myEntity == null)
             {
                 myEntity = new Entity();
-                myEntity.addComponent(EntityComponent.chy, new EntityComponent());
+                myEntity.addComponent(EntityComponent.componentType, new EntityComponent());
                 myEntity.addComponent(MeshPartsComponent.componentType, new MeshPartsComponent(myMeshAnimator));
             }
 

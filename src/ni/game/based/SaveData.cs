@@ -50,7 +50,7 @@ namespace ni.game.based
         /// </summary>
         public void save(bool inBackground)
         {
-            new global::a.m(myPath).a(myValues.serialize());
+            new global::a.TextFile(myPath).write(myValues.serialize());
         }
     }
 }

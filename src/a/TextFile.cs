@@ -5,11 +5,11 @@ namespace a
     /// <summary>
     /// A text file to write.
     /// </summary>
-    public class m
+    public class TextFile
     {
         private readonly string myPath;
 
-        public m(string path)
+        public TextFile(string path)
         {
             myPath = path;
         }
@@ -17,7 +17,7 @@ namespace a
         /// <summary>
         /// Writes the text, making the file's folder first.
         /// </summary>
-        public void a(string text)
+        public void write(string text)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(myPath));
             File.WriteAllText(myPath, text);
