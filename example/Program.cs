@@ -254,9 +254,9 @@ namespace Example
             Console.WriteLine("== Scroll window");
             AppInfo.eventManager.addListener<ActionEvent>(e => Console.WriteLine("event: ActionEvent " + e.action));
             ScrollWindow window = BaseObject.createObject<ScrollWindow>();
-            Console.WriteLine("sounds: " + string.Join(", ", GameServices.aem.played));
+            Console.WriteLine("sounds: " + string.Join(", ", GameServices.soundManager.played));
             Host.Click(window.getChildByName<ni.ui.NIButton>("OK_btn").gameObject);
-            Console.WriteLine("after OK: sounds: " + string.Join(", ", GameServices.aem.played) + "; window open: " + (GameObject.Find("ScrollWindow") != null));
+            Console.WriteLine("after OK: sounds: " + string.Join(", ", GameServices.soundManager.played) + "; window open: " + (GameObject.Find("ScrollWindow") != null));
         }
 
         private static void tweenEditorScene()

@@ -15,7 +15,7 @@ namespace GameUi
         protected override void onCreated()
         {
             base.onCreated();
-            GameServices.aem.A("flying scrolls", false, 8);
+            GameServices.soundManager.play("flying scrolls", false, 8);
 
             NIButton okButton = this.getChildByName<NIButton>("OK_btn");
             if (okButton != null)
@@ -28,7 +28,7 @@ namespace GameUi
 
         private void OnOkPressed(NIButtonBase button)
         {
-            GameServices.aem.A("flying scrolls_1", false, 8);
+            GameServices.soundManager.play("flying scrolls_1", false, 8);
             // The closing sound starts before destroy so it is triggered before the window goes.
             destroy();
         }

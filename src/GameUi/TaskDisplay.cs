@@ -68,7 +68,7 @@ namespace GameUi
             }
 
             task = newTask;
-            string text = GameServices.aep.A(task.getLocalizedName());
+            string text = GameServices.stringsTable.getText(task.getLocalizedName());
             taskText.setFontStyle(normalFontStyle);
             // Localized text that contains "{0}" gets a progress string made from sub-condition 0,
             // as current then target through the template key.
@@ -76,7 +76,7 @@ namespace GameUi
             {
                 string fallbackText = StringUtils.formatAsInt(task.getSubCondition(0).getValue());
                 string text2 = StringUtils.formatAsInt((System.IComparable)task.getSubCondition(0).getCalcVar().getValue());
-                string arg = string.Format(GameServices.aep.a(dracula.DraculaStrings.str_taskTemplateKey), text2, fallbackText);
+                string arg = string.Format(GameServices.stringsTable.getRequiredText(dracula.DraculaStrings.str_taskTemplateKey), text2, fallbackText);
                 string templateText = string.Format(text, arg);
                 taskText.setTextAsIs(templateText);
                 UpdateCompleteLinePosition();
@@ -89,7 +89,7 @@ namespace GameUi
                     {
                         int newTaskValue = TypeConvert.asInt(triggerEvent.TRIGGER_SUB_CONDITION.getValue());
                         int taskVarCurValue = TypeConvert.asInt(triggerEvent.TRIGGER_SUB_CONDITION.getCalcVar().getValue());
-                        string newText = string.Format(GameServices.aep.a(dracula.DraculaStrings.str_taskTemplateKey), StringUtils.formatInt(taskVarCurValue),
+                        string newText = string.Format(GameServices.stringsTable.getRequiredText(dracula.DraculaStrings.str_taskTemplateKey), StringUtils.formatInt(taskVarCurValue),
                             StringUtils.formatInt(newTaskValue));
                         taskText.setTextAsIs(string.Format(text, newText));
                         UpdateCompleteLinePosition();

@@ -14,7 +14,7 @@ namespace Popups
         /// </summary>
         protected override void addSpecialHighlight(ni.utils.str.Str varName)
         {
-            CraftRecipe recipeByVarName = GameServices.aez.getCraftRecipesByVarName(varName);
+            CraftRecipe recipeByVarName = GameServices.craftManager.getCraftRecipesByVarName(varName);
             if (recipeByVarName != null && recipeByVarName.isAvailable(LevelObject.getLevelObject().getLevelNum()))
             {
                 // Only buttons named CraftButton0 to CraftButton2 are searched, and missing ones

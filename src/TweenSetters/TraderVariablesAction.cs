@@ -35,7 +35,7 @@ namespace TweenSetters
                 text = TraderPrefix.String + text;
                 // Clears the earlier expressions and variables so parsing replaces them instead of
                 // adding to them.
-                myExpressions.b();
+                myExpressions.clear();
                 myVariables.Clear();
                 SerializerHelper.createExpressionsAndVariablesFromString(text, myExpressions, myVariables);
             }

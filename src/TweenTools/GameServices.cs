@@ -10,21 +10,21 @@ namespace TweenTools
     /// </summary>
     public static class GameServices
     {
-        public static SoundManager aem;
+        public static SoundManager soundManager;
 
-        public static StringsTable aep;
+        public static StringsTable stringsTable;
 
-        public static CraftManager aez;
+        public static CraftManager craftManager;
 
         /// <summary>
-        /// The frame's delta time, as j last read it.
+        /// The frame's delta time, as readDeltaTime last read it.
         /// </summary>
         internal static float deltaTime;
 
         /// <summary>
         /// Reads the frame's delta time, which TweenRunner.update then steps by.
         /// </summary>
-        public static void j()
+        public static void readDeltaTime()
         {
             deltaTime = Time.deltaTime;
         }

@@ -141,8 +141,8 @@ namespace TweenTools
 
         public virtual void UpdateTweens()
         {
-            // Runs GameServices.j before the runner steps, so keep this order.
-            GameServices.j();
+            // Runs GameServices.readDeltaTime before the runner steps, so keep this order.
+            GameServices.readDeltaTime();
             TweenRunner.update();
         }
 

@@ -27,8 +27,9 @@ namespace TweenTools
         }
 
         /// <summary>
-        /// Steps the running tweens by the delta that GameServices.j read; a tween that reaches its
-        /// end leaves the runner, calls its finish callbacks and, unless reusable, is destroyed.
+        /// Steps the running tweens by the delta that GameServices.readDeltaTime read; a tween that
+        /// reaches its end leaves the runner, calls its finish callbacks and, unless reusable, is
+        /// destroyed.
         /// </summary>
         public static void update()
         {

@@ -43,9 +43,9 @@ namespace dracula
             AppInfo.meshAnimationManager = new MeshAnimationManager();
             AppInfo.calculation = new Calculation();
             AppInfo.currentPlayer = Str.create("Player");
-            GameServices.aem = new SoundManager();
-            GameServices.aep = new StringsTable();
-            GameServices.aez = new CraftManager();
+            GameServices.soundManager = new SoundManager();
+            GameServices.stringsTable = new StringsTable();
+            GameServices.craftManager = new CraftManager();
             myGameDataModel = new GameDataModel();
             BaseObjectFabric.register(new ScrollWindowFabric());
             register<BookWindow>(true);
@@ -69,7 +69,7 @@ namespace dracula
 
         private void Update()
         {
-            GameServices.j();
+            GameServices.readDeltaTime();
             AppInfo.frameTimer.update(GameServices.deltaTime);
             TweenRunner.update();
         }

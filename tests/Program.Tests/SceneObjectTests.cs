@@ -65,12 +65,12 @@ namespace Program.Tests
         public void scrollWindowOpensFromItsLayoutAndClosesOnOk()
         {
             ScrollWindow window = BaseObject.createObject<ScrollWindow>();
-            Assert.Equal(new[] { "flying scrolls" }, GameServices.aem.played);
+            Assert.Equal(new[] { "flying scrolls" }, GameServices.soundManager.played);
             Assert.Equal(new[] { "messageGodBoxCreated" }, myActions);
             GameObject ok = window.getChildByName<NIButton>("OK_btn").gameObject;
             Host.Click(ok);
             Host.Click(ok);
-            Assert.Equal(new[] { "flying scrolls", "flying scrolls_1" }, GameServices.aem.played);
+            Assert.Equal(new[] { "flying scrolls", "flying scrolls_1" }, GameServices.soundManager.played);
             Assert.Null(GameObject.Find("ScrollWindow"));
             Assert.Null(GameObject.Find("OK_btn"));
         }

@@ -14,7 +14,7 @@ namespace ni.sound
         /// <summary>
         /// Plays a sound by name on a channel, looped or once.
         /// </summary>
-        public void A(string sound, bool loop, int channel)
+        public void play(string sound, bool loop, int channel)
         {
             played.Add(sound);
         }

@@ -14,7 +14,7 @@ namespace ni.game.logic
         /// <summary>
         /// The text kept for key; the key itself when none is.
         /// </summary>
-        public string A(Str key)
+        public string getText(Str key)
         {
             return myStrings.getString(key.String, key.String);
         }
@@ -22,7 +22,7 @@ namespace ni.game.logic
         /// <summary>
         /// The text kept for a key that the game itself needs; throws when the table has none.
         /// </summary>
-        public string a(Str key)
+        public string getRequiredText(Str key)
         {
             return myStrings.getString(key.String, null) ?? throw new KeyNotFoundException("No text for the key " + key);
         }

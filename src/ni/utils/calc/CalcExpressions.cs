@@ -20,7 +20,7 @@ namespace ni.utils.calc
         /// <summary>
         /// Removes every assignment.
         /// </summary>
-        public void b()
+        public void clear()
         {
             myAssignments.Clear();
         }

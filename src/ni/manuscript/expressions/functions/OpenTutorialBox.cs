@@ -26,7 +26,7 @@ namespace ni.manuscript.expressions.functions
         public void execute()
         {
             createMessageBox();
-            myMessageWindow.getChildByName<TextObjectTMP>("Text").setTextAsIs(GameServices.aep.A(myKey));
+            myMessageWindow.getChildByName<TextObjectTMP>("Text").setTextAsIs(GameServices.stringsTable.getText(myKey));
         }
     }
 }
