@@ -75,9 +75,9 @@ namespace GameUi
             if (text.Contains("{0}"))
             {
                 string fallbackText = StringUtils.formatAsInt(task.getSubCondition(0).getValue());
-                string text2 = StringUtils.formatAsInt((System.IComparable)task.getSubCondition(0).getCalcVar().getValue());
-                string arg = string.Format(GameServices.stringsTable.getRequiredText(dracula.DraculaStrings.str_taskTemplateKey), text2, fallbackText);
-                string templateText = string.Format(text, arg);
+                string currentText = StringUtils.formatAsInt((System.IComparable)task.getSubCondition(0).getCalcVar().getValue());
+                string progressText = string.Format(GameServices.stringsTable.getRequiredText(dracula.DraculaStrings.str_taskTemplateKey), currentText, fallbackText);
+                string templateText = string.Format(text, progressText);
                 taskText.setTextAsIs(templateText);
                 UpdateCompleteLinePosition();
                 triggerDelegate = task.addTriggerEventDelegate(((TriggerEvent triggerEvent) =>
@@ -161,24 +161,21 @@ namespace GameUi
         private TweenHandle CreateCompleteTween()
         {
             // A reusable 0.5s tween that grows the strike from 1% to full width.
-            Tween tween = new Tween(0.5f, 0.01f, 1f, new EaseDelegate(EaseFunctions.Linear), new SetterDelegate( SetCompleteLineProgress ), true);
-            return tween;
+            return new Tween(0.5f, 0.01f, 1f, new EaseDelegate(EaseFunctions.Linear), new SetterDelegate( SetCompleteLineProgress ), true);
         }
 
         public float GetPanelWidth()
         {
-            // 0.5 matches PanelPadding.
-            return 0.5f + taskText.getTextWidth();
+            return PanelPadding + taskText.getTextWidth();
         }
 
         private void SetCompleteLineProgress(object value)
         {
             if (completeLine != null)
             {
-                float num = (float) value;
                 // Width is scaled by the tween value. For example, text 2.0, mesh 1.05 and value
                 // 0.5 give scale 1.0.
-                completeLine.transform.localScale = new Vector3((textWidth + 0.1f) / completeLineWidth * num, 1, 1);
+                completeLine.transform.localScale = new Vector3((textWidth + 0.1f) / completeLineWidth * (float) value, 1, 1);
             }
         }
     }

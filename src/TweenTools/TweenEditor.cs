@@ -104,10 +104,10 @@ namespace TweenTools
                 TweenHandle loaded = TweenSerializer.LoadTween("Tweens/" + global::a.ResourceNames.forTypedName(TweenName), TargetTransform);
                 // A single tween copies its values back into the edit fields and returns, so the
                 // chain is left as it was.
-                if (loaded is global::Tweens.Tween) { Duration = ((global::Tweens.Tween) loaded).getDuration(); StartValue = ((global::Tweens.Tween) loaded).getStartValue(); EndValue = ((global::Tweens.Tween) loaded).getFinishValue(); ease = ((global::Tweens.Tween) loaded).getEase(); setter = ((global::Tweens.Tween) loaded).getSetter(); return; }
+                if (loaded is global::Tweens.Tween tween) { Duration = tween.getDuration(); StartValue = tween.getStartValue(); EndValue = tween.getFinishValue(); ease = tween.getEase(); setter = tween.getSetter(); return; }
                 // A loaded chain replaces the current chain list and leaves the single-tween
                 // fields unchanged.
-                if (loaded is global::Tweens.TweenChain) { chain = ((global::Tweens.TweenChain) loaded).getTweens(); }
+                if (loaded is global::Tweens.TweenChain loadedChain) { chain = loadedChain.getTweens(); }
             }
         }
         private void DrawPlaybackButtons()

@@ -29,7 +29,6 @@ namespace TweenTools
 
         private static TweenHandle Deserialize(JsonSerializer json, object target, bool reusable)
         {
-            json.getString("class", "");
             switch (json.getString("class", ""))
             {
                 case "Tween":

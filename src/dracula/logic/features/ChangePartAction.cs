@@ -18,7 +18,7 @@ namespace dracula.logic.features
 		/// True matches part names exactly; false matches any part whose name contains the given
 		/// text.
 		/// </summary>
-		private bool searchFoolName = true;
+		private bool searchFullName = true;
 
 		private bool isRandomFPS;
 
@@ -32,7 +32,7 @@ namespace dracula.logic.features
 			this.myPartName = json.getString("partName", "");
 			// An empty sequence only toggles visibility without switching animation.
 			this.mySequence = json.getStr("sequence");
-			this.searchFoolName = json.getBool("searchFoolName", true);
+			this.searchFullName = json.getBool("searchFoolName", true);
 			this.isRandomFPS = json.getBool("randomFPS", false);
 			this.isShow = json.getBool("show", true);
 		}
@@ -50,7 +50,7 @@ namespace dracula.logic.features
 			{
 				// The entity must have a MeshPartsComponent; it is used without a null check.
 				System.Collections.Generic.List<SequencePart> parts = entity.getComponent<MeshPartsComponent>(MeshPartsComponent.componentType).getMeshAnimator().getParts();
-				if (this.searchFoolName)
+				if (this.searchFullName)
 				{
 					for (int i = 0; i < parts.Count; i++)
 					{
@@ -77,16 +77,16 @@ namespace dracula.logic.features
 					{
 						if (parts[j].mySequenceName.ToString().Contains(this.myPartName))
 						{
-							MeshAnimator meshAnimator2 = (MeshAnimator)parts[j].mySequencePart;
+							MeshAnimator meshAnimator = (MeshAnimator)parts[j].mySequencePart;
 							if (this.isRandomFPS)
 							{
-								meshAnimator2.setSequenceFPS(this.mySequence, NIMathUtils.randomNormal(10, 20));
+								meshAnimator.setSequenceFPS(this.mySequence, NIMathUtils.randomNormal(10, 20));
 							}
 							if (!Str.isNullOrEmpty(this.mySequence))
 							{
-								meshAnimator2.setSequence(this.mySequence, SequenceSwitchType.Normal);
+								meshAnimator.setSequence(this.mySequence, SequenceSwitchType.Normal);
 							}
-							meshAnimator2.setActive(this.isShow);
+							meshAnimator.setActive(this.isShow);
 						}
 					}
 				}

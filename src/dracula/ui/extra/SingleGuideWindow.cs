@@ -29,8 +29,8 @@ namespace dracula.ui.extra
                 bgfill.myMeshAnimator.transform.rotation = Quaternion.Euler(0.0f, 0.0f, 45.0f);
                 // A white pixel texture lets the RGBT tint alone set the fill colour, so the
                 // vector below is the exact colour shown.
-                D.ResourceHandle<Texture> pair = AppInfo.meshAnimationManager.findResource<Texture>(ni.game.logic.SystemStrings.str_whitePixelPath);
-                bgfill.myMeshAnimator.rendererHolder.setTexture(pair.getValue());
+                D.ResourceHandle<Texture> whitePixel = AppInfo.meshAnimationManager.findResource<Texture>(ni.game.logic.SystemStrings.str_whitePixelPath);
+                bgfill.myMeshAnimator.rendererHolder.setTexture(whitePixel.getValue());
                 bgfill.myMeshAnimator.rendererHolder.setRGBT(new Vector4(0.2706f, 0.2627f, 0.4784f, 1.0f));
                 // Texture and tint only take effect after the shader is updated, so this call must
                 // stay last.
